@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PopupController : MonoBehaviour {
+
+	void Start () {
+	
+	}
+
+	void Update () {
+	
+	}
+}

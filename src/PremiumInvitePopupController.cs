@@ -1,0 +1,28 @@
+using UnityEngine;
+using Nutty.Util; // for singleton
+
+public class PremiumInvitePopupController : BaseMenu {
+
+    public GameObject inviteLabel;
+
+    void Start()
+    {
+	}
+
+    #region UI Callbacks
+
+    public void OnGoNowButtonClicked()
+    {
+        // Set before popping, so the flag is already on when stage selection is back.
+        GameManager.Instance.hasReutrnedFromBakery = true;
+        MenuManager.Instance.PopMenuToState(GameManager.GameState.StageSelection);
+    }
+
+    public void OnLaterButtonClicked()
+    {
+        GameManager.Instance.selectedStageData = null;
+        MenuManager.Instance.PopMenu();
+    }
+
+    #endregion
+}
