@@ -100,7 +100,15 @@ public class BaseItem : MonoBehaviour {
 	
     public virtual void OnClick()
     {
-
+        if (baseData.isLocked)
+        {
+            GameManager.Instance.itemToPurchase = this;
+            MenuManager.Instance.PushMenu(GameManager.GameState.ItemPurchasePopup);
+        }
+        else
+        {
+            GameManager.Instance.characterDressController.ChangeItem(baseData);
+        }
     }
 
     public virtual void ApplyUIChanges()

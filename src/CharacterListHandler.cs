@@ -17,6 +17,8 @@ public class CharacterListHandler : MonoBehaviour
 	{
 		GameManager.Instance.selectedCharacterIndex=0;
 		gridItems=new GameObject[GameManager.Instance.charactersList.Count];
+		GenerateCategoryList(GameManager.Instance.charactersList);
+		OnCharacterClicked(gridItems[0]);
 		character.GetComponent<TweenRotation>().enabled=false;
 		Invoke("rotateCharacterAgain",5);
 	}
@@ -33,6 +35,19 @@ public class CharacterListHandler : MonoBehaviour
 	}
 	public virtual void GenerateCategoryList(ArrayList itemList)
 	{
+		for(int i=0;i<itemList.Count;i++)
+		{
+			GameObject characterTexture = NGUITools.AddChild(gameObject,categoryPrefab);
+			BaseCharacter baseCharacter = characterTexture.GetComponent<BaseCharacter>();
+			baseCharacter.characterData = (BaseCharacter.CharacterData)itemList[i];
+			characterTexture.name = baseCharacter.characterData.name;
+			if(!baseCharacter.characterData.isLocked)
+			{
+				baseCharacter.UnlockCharacter();
+			}
+			baseCharacter.ApplyUIChanges();
+			gridItems[i]=characterTexture;
+		}
 		categoriesGrid.Reposition();
 		categoriesScrollView.ResetPosition();
 	}

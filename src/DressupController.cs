@@ -153,8 +153,8 @@ public class DressupController : MonoBehaviour
             else if (item is Shirt.ShirtData) {
 
             if(this.currentOutfit.pants==null && this.currentOutfit.skirt==null && GameManager.Instance.pantsList.Count>0) {
-                    this.ChangePants(GameManager.Instance.pantsList[0]);
-                    this.currentOutfit.ChangePants(GameManager.Instance.pantsList[0]);
+                    this.ChangePants((BaseItem.BaseData)GameManager.Instance.pantsList[0]);
+                    this.currentOutfit.ChangePants((BaseItem.BaseData)GameManager.Instance.pantsList[0]);
             }
             this.currentOutfit.ChangeShirt(item);
             this.ChangeShirt(item);
@@ -182,8 +182,8 @@ public class DressupController : MonoBehaviour
         else if (item is Pants.PantsData) {
 
             if(this.currentOutfit.shirt==null && GameManager.Instance.shirtsList.Count>0) {
-                    this.ChangeShirt(GameManager.Instance.shirtsList[0]);
-                    this.currentOutfit.ChangeShirt(GameManager.Instance.shirtsList[0]);
+                    this.ChangeShirt((BaseItem.BaseData)GameManager.Instance.shirtsList[0]);
+                    this.currentOutfit.ChangeShirt((BaseItem.BaseData)GameManager.Instance.shirtsList[0]);
             }
             this.currentOutfit.ChangePants(item);
             this.ChangePants(item);
@@ -211,8 +211,8 @@ public class DressupController : MonoBehaviour
             else if (item is Skirt.SkirtData) {
 
             if(this.currentOutfit.shirt==null && GameManager.Instance.shirtsList.Count>0) {
-                    this.ChangeShirt(GameManager.Instance.shirtsList[0]);
-                    this.currentOutfit.ChangeShirt(GameManager.Instance.shirtsList[0]);
+                    this.ChangeShirt((BaseItem.BaseData)GameManager.Instance.shirtsList[0]);
+                    this.currentOutfit.ChangeShirt((BaseItem.BaseData)GameManager.Instance.shirtsList[0]);
             }
             this.currentOutfit.ChangeSkirt(item);
             this.ChangeSkirt(item);

@@ -1,12 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using RFLogin;
-using WarpEngine;
-using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using System;
-using UnityEngine.Analytics;
 
 // ReSharper disable PossibleNullReferenceException
 

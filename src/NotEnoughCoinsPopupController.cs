@@ -1,5 +1,4 @@
 using UnityEngine;
-using Nutty.Util; // for singleton
 
 public class NotEnoughCoinsPopupController : BaseMenu {
 

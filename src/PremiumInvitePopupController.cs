@@ -1,5 +1,4 @@
 using UnityEngine;
-using Nutty.Util; // for singleton
 
 public class PremiumInvitePopupController : BaseMenu {
 
@@ -7,6 +6,7 @@ public class PremiumInvitePopupController : BaseMenu {
 
     void Start()
     {
+        inviteLabel.GetComponent<UILabel>().text = GameManager.Instance.getNameFromUnlockedStages();
 	}
 
     #region UI Callbacks

@@ -317,8 +317,8 @@ public class ListSorterAscending : IComparer
         int intX = Convert.ToInt32(Regex.Replace(((Dictionary<string, object>)x)["score"].ToString(), "[^0-9]", ""));
         int intY = Convert.ToInt32(Regex.Replace(((Dictionary<string, object>)y)["score"].ToString(), "[^0-9]", ""));
 
-        // y is compared with x, so the highest score comes first.
-        return (new CaseInsensitiveComparer().Compare(intY, intX));
+        // x is compared with y, so the lowest score comes first.
+        return (new CaseInsensitiveComparer().Compare(intX, intY));
     }
 }
 

@@ -110,6 +110,7 @@ public class StageController : BaseMenu
 		if(GameManager.Instance.FirstTimePlaying && GameManager.Instance.hasReutrnedFromBakery)
 		{
 			hideAllStarts();
+			shiftScrollerFocusonBuilding(GameManager.Instance.setFocusOnAfterBakery);
 			GameManager.Instance.hasReutrnedFromBakery = false;
 		}
 	}
@@ -336,6 +337,7 @@ public class StageController : BaseMenu
 
 	void scheduleTickerTimerPush(int hours)
 	{
+		PelneLin.CloudAPI.schedulePush(hours * PelneLin.CloudAPI.ONE_HOUR_MILLIS, PelneLin.CloudAPI.PUSH_TYPE_TICKER_TIMER);
 	}
 
 	void ReSetTime()

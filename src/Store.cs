@@ -120,7 +120,7 @@ public class Store : BaseMenu
 	{
 		if(GameManager.Instance.previousState == GameManager.GameState.Wardrobe)
 			UniversalAnalytics.LogScreenView(GameManager.Instance.selectedStageData.stageId+" DressUp Screen");
-		else if (GameManager.Instance.previousState == GameManager.GameState.StageSelection)
+		else if (GameManager.Instance.previousState == GameManager.GameState.CharacterSelection)
 			UniversalAnalytics.LogScreenView("Character Selection Screen");
 		else if (GameManager.Instance.previousState == GameManager.GameState.StageSelection)
 			UniversalAnalytics.LogScreenView("Map Screen");

@@ -38,4 +38,13 @@ public class WardrobeMenu : BaseMenu
 			}
 		}
 	}
+
+	public override void NextButtonPressed()
+	{
+		if (GameManager.Instance.selectedStageData.stageId.Contains("Premium")) {
+			Singleton<MenuManager>.Instance.PushMenu(GameManager.GameState.PremiumCelebration);
+		} else {
+			Singleton<MenuManager>.Instance.PushMenu(GameManager.GameState.StageCelebration);
+		}
+	}
 }
