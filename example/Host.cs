@@ -122,7 +122,9 @@ public static class Host
 
 	static void Click(string name)
 	{
-		GameObject go = Engine.FindActive(name);
+		// A name can be shared (a wardrobe category button and its item list): the tap goes to the
+		// one that takes taps.
+		GameObject go = FindActive(name, g => HasOnClick(g));
 		if (go == null)
 		{
 			Console.WriteLine("No active object " + name);
@@ -141,8 +143,10 @@ public static class Host
 	// then the release NGUI sends to the dragged object.
 	static void Drop(string name, string targetName)
 	{
-		GameObject go = Engine.FindActive(name);
-		GameObject target = Engine.FindActive(targetName);
+		// The mini game names each tray after the cupcakes it takes: the dragged one is the one
+		// that can be dragged, the target another one.
+		GameObject go = FindActive(name, g => g.GetComponent<UIDragObject>() != null);
+		GameObject target = FindActive(targetName, g => g != go);
 		if (go == null || target == null)
 		{
 			Console.WriteLine("No active object " + (go == null ? name : targetName));
@@ -156,6 +160,31 @@ public static class Host
 		}
 		target.SendMessage("OnTriggerEnter", collider, SendMessageOptions.DontRequireReceiver);
 		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+	}
+
+	// The first active object of that name that matches, else the first active one of that name.
+	static GameObject FindActive(string name, Predicate<GameObject> prefer)
+	{
+		foreach (GameObject go in Engine.SceneObjects)
+		{
+			if (go.name == name && go.activeInHierarchy && prefer(go))
+			{
+				return go;
+			}
+		}
+		return Engine.FindActive(name);
+	}
+
+	static bool HasOnClick(GameObject go)
+	{
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			if (c.GetType().GetMethod("OnClick", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance) != null)
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 
 	// The `call` command (and every wired button). TARGET is a type name (the first active scene
