@@ -145,7 +145,7 @@ public static class Host
 	{
 		// The mini game names each tray after the cupcakes it takes: the dragged one is the one
 		// that can be dragged, the target another one.
-		GameObject go = FindActive(name, g => g.GetComponent<UIDragObject>() != null);
+		GameObject go = FindActive(name, g => g.GetComponent<UIDragObject>() != null && g.GetComponent<UIDragObject>().enabled);
 		GameObject target = FindActive(targetName, g => g != go);
 		if (go == null || target == null)
 		{

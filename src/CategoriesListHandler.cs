@@ -83,7 +83,7 @@ public class CategoriesListHandler : MonoBehaviour
 		}
 		else if(GameManager.Instance.selectedCategory==item.GetComponent<BaseCategory>().categoryData.categoryId)
 		{
-			scrollviewsParent.GetComponent<TweenPosition>().PlayForward();
+			scrollviewsParent.GetComponent<TweenPosition>().PlayReverse();
 			GameManager.Instance.selectedCategory=null;
 		}
 		itemGridScrollView.ResetPosition();

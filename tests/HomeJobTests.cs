@@ -1,0 +1,341 @@
+using System;
+using System.IO;
+using Billing;
+using Parse;
+using UnityEngine;
+using Xunit;
+using State = GameManager.GameState;
+
+// Jobs 1-5 and 21-29 of JOBS.md (the home screens, the store, the social hub, sounds, the helpers
+// and saved progress), driven as the example's user drives them.
+public class HomeJobTests : GameTest
+{
+	// The scene's audio source playing the clip of that name, or null.
+	static AudioSource Source(string clip)
+	{
+		foreach (GameObject go in Engine.SceneObjects)
+		{
+			foreach (AudioSource source in go.GetComponents<AudioSource>())
+			{
+				if (source.isPlaying && source.clip != null && source.clip.name == clip)
+				{
+					return source;
+				}
+			}
+		}
+		return null;
+	}
+
+	// The texture the active mesh of that name wears.
+	static string Worn(string mesh)
+	{
+		return Active(mesh).GetComponent<Renderer>().sharedMaterial.mainTexture.name;
+	}
+
+	static BaseCharacter Character(string name)
+	{
+		return Active(name).GetComponent<BaseCharacter>();
+	}
+
+	[Fact]
+	public void Job01_StartLoadsCatalogueAndShowsMainMenuWithMusicAndHud()
+	{
+		Assert.Equal(State.MainMenu, Top);
+		Assert.NotNull(Active("MainPlayButton"));
+		Assert.Equal(new[] { 8, 1, 11, 4 }, new[] { Game.stagesList.Count, Game.premiumStageList.Count,
+			Game.categoryList.Count, Game.charactersList.Count });
+		Assert.True(NuttySoundManager.Instance.isMusicPlaying(ClipState.BGM_MENU));
+		HudController hud = HudController.Instance;
+		Assert.True(hud.currencyBar.activeInHierarchy);
+		Assert.False(hud.storeButton.activeSelf);
+		Assert.Equal(new[] { "100", "5", "0" }, new[] { hud.coinsLabel.text, hud.gemsLabel.text, hud.ticketsLabel.text });
+	}
+
+	[Fact]
+	public void Job02_QuitPopupGoesBackRatesAndQuits()
+	{
+		Do("click MainQuitButton");
+		Assert.Equal(State.QuitGamePopup, Top);
+		Do("click QuitNoButton");
+		Assert.Equal(State.MainMenu, Top);
+		string output = Do("click MainQuitButton", "click QuitRateUsButton");
+		Assert.Contains("Application.OpenURL: market://details?id=com.example.fashiongame", output);
+		Assert.False(Engine.QuitRequested);
+		Do("click QuitYesButton");
+		Assert.True(Engine.QuitRequested);
+	}
+
+	[Fact]
+	public void Job03_SettingsSwitchSoundAndMusicKeepVolumeRateAndOpenSocialHub()
+	{
+		Do("click MainSettingsButton", "click SoundOnButton");
+		Assert.Equal(State.SettingsPopup, Top);
+		Assert.Equal(0f, AudioListener.volume);
+		Assert.NotNull(Active("SoundOffButton"));
+		Do("click SoundOffButton", "click MusicOnButton");
+		Assert.Equal(0f, AudioListener.volume);
+		Assert.NotNull(Active("MusicOffButton"));
+		Do("click MusicOffButton", "call VolumeSlider value 0.5");
+		Assert.Equal(0.5f, AudioListener.volume);
+		Assert.Equal(0.5f, PlayerPrefs.GetFloat("globalVolume"));
+
+		string output = Do("click SettingsRateUsButton", "click SettingsCloseButton", "wait 1");
+		Assert.Contains("Application.OpenURL: market://details?id=com.example.fashiongame", output);
+		Assert.Equal(State.MainMenu, Top);
+		Do("click MainSettingsButton");
+		Assert.Equal(0.5f, Shown<SettingsPopupController>().globalVolume.value);
+
+		Do("click SettingsLoginButton");
+		Assert.Equal(State.SocialHub, Top);
+		Assert.True(Game.socialhub.transform.localPosition.x < 1000f);
+		Do("click SocialCloseButton");
+		Assert.Equal(State.SettingsPopup, Top);
+	}
+
+	[Fact]
+	public void Job04_CharacterSelectionListsDressesWrapsPlaysStoryAndShowsRank()
+	{
+		PlayerPrefs.SetInt("STARS_Stage01", 3);
+		Do("click MainPlayButton", "wait 1");
+		Assert.Equal(State.CharacterSelection, Top);
+		UILabel name = Shown<CharacterListHandler>().characterNameLabel;
+		Assert.Equal("Ava", name.text);
+		Assert.Equal("Dresses/Gowns/MeshImages/gown_11_01", Worn("Gown0"));
+		Assert.False(Character("Ava").lockObject.activeSelf);
+		Assert.True(Character("Bella").lockObject.activeSelf);
+		Assert.Equal("10", Character("Bella").priceLabel.text);
+		Assert.Equal("gems", Character("Bella").currencyIcon.spriteName);
+		Assert.Equal("Stat Badges/Colored/1", Active("Badge1").GetComponent<UITexture>().mainTexture.name);
+
+		Do("click PreviousCharacterButton");
+		Assert.Equal("Daisy", name.text);
+		Assert.Equal("Dresses/Gowns/MeshImages/gown_14_01", Worn("Gown1"));
+		Assert.Null(Active("Gown0"));
+		Do("click NextCharacterButton");
+		Assert.Equal("Ava", name.text);
+
+		string output = Do("click WatchStoryButton", "click CharacterSkipButton");
+		Assert.Contains("Handheld.PlayFullScreenMovie: Start_Test_3d Dressup.mp4", output);
+		Assert.Equal(1, PlayerPrefs.GetInt(CharacterSelectionPanel.VIDEO_PLAYED));
+		Assert.NotNull(Active("CharacterPlayButton"));
+		Assert.Null(Active("CharacterSkipButton"));
+	}
+
+	[Fact]
+	public void Job05_LockedCharacterWithoutGemsShowsNotEnoughPopupThenStore()
+	{
+		Do("click MainPlayButton", "click CharacterSkipButton", "click Bella", "click CharacterPlayButton");
+		Assert.Equal(State.CharacterPurchasePopup, Top);
+		Assert.Equal("Bella", Shown<CharacterPurchasePopupController>().characterNameLabel.text);
+		Do("click CharacterBuyYesButton");
+		Assert.Equal(State.NotEnoughCoinsPopup, Top);
+		Assert.Equal(5, Player.jewels);
+		Do("click GetCoinsButton");
+		Assert.Equal(State.Store, Top);
+	}
+
+	[Fact]
+	public void Job05_LockedCharacterIsBoughtWithGemsSavedAndPlaysToTheMap()
+	{
+		Player.jewels = 50;
+		Do("click MainPlayButton", "click CharacterSkipButton", "click Bella", "click CharacterPlayButton",
+			"click CharacterBuyYesButton");
+		Assert.Equal(State.CharacterSelection, Top);
+		Assert.Equal(40, Player.jewels);
+		Assert.Equal("True", PlayerPrefs.GetString("2_Bella"));
+		Assert.False(Character("Bella").lockObject.activeSelf);
+		Do("click CharacterPlayButton");
+		Assert.Equal(State.StageSelection, Top);
+	}
+
+	[Fact]
+	public void Job21_StoreGrantsOnlyWhatBillingPaidAndShowsLimitedBundlesAsSaved()
+	{
+		Do("click MainPlayButton", "click StoreButton");
+		Assert.Equal(State.Store, Top);
+		Assert.NotNull(Active("Bundle2LimitedButton"));
+		Assert.Null(Active("Bundle2Button"));
+		string output = Do("click Bundle2LimitedButton", "click StoreButton", "click AdsFreeButton",
+			"click StoreButton", "click RestoreButton");
+		Assert.Contains("Billing: purchase of bundle2_limited declined", output);
+		Assert.Contains("Billing: purchase of ads_free declined", output);
+		Assert.Contains("Billing: restore found 0 owned product(s)", output);
+		Assert.Equal(State.CharacterSelection, Top);
+		Assert.Equal(new[] { 100, 5 }, new[] { Player.coins, Player.jewels });
+		Assert.False(Game.AdsfreePurchased);
+		Assert.Equal("", PlayerPrefs.GetString("Bundle2LimitedPurchased"));
+
+		BillingService.AnswerPaid = true;
+		Do("click StoreButton", "click Bundle2LimitedButton", "click StoreButton");
+		Assert.Equal(new[] { 6100, 45 }, new[] { Player.coins, Player.jewels });
+		Assert.Equal("True", PlayerPrefs.GetString("Bundle2LimitedPurchased"));
+		Assert.Null(Active("Bundle2LimitedButton"));
+		Assert.NotNull(Active("Bundle2Button"));
+
+		// An item bought in the store closes it; the screen logged is the one it was opened from.
+		output = Do("call Store ItemPurchase", "wait 1.5");
+		Assert.Contains("Analytics: screen Character Selection Screen", output);
+	}
+
+	[Fact]
+	public void Job22_SocialHubClicksChecksInternetGrantsTicketsAndShowsCoinsEarnedOnce()
+	{
+		Do("click MainSettingsButton", "click SettingsLoginButton");
+		Assert.Equal(State.SocialHub, Top);
+		Assert.True(Game.socialhub.transform.localPosition.x < 1000f);
+		foreach (string button in new[] { "SocialInviteButton", "SocialAskButton", "SocialGiftButton" })
+		{
+			Do("wait 3", "click " + button);
+			Assert.NotNull(Source("Click"));
+		}
+
+		Do("net off", "click SocialLoginButton", "wait 4");
+		Assert.False(Game.internetIsAvailable);
+		Do("net on", "click SocialLoginButton", "wait 4");
+		Assert.True(Game.internetIsAvailable);
+
+		Assert.Equal(1, PlayerPrefs.GetInt("socialTicketCount"));
+		PlayerPrefs.SetString("socialTime", DateTime.Now.AddHours(-7).ToBinary().ToString());
+		Do("wait 0.1");
+		Assert.Equal(2, PlayerPrefs.GetInt("socialTicketCount"));
+
+		Game.PremiumStagePlayed = true;
+		Do("click SocialCloseButton");
+		Assert.Equal(State.CoinsEarnedPopUp, Top);
+		Assert.True(Game.socialhub.transform.localPosition.x >= 1000f);
+		Do("click CoinsEarnedOkButton", "click SettingsLoginButton", "click SocialCloseButton");
+		Assert.Equal(State.SettingsPopup, Top);
+	}
+
+	[Fact]
+	public void Job23_CloudCallsReachTheCloudWithInstallationAndParameters()
+	{
+		string output = Do("call CloudAPI schedulePush 7200000 2", "call CloudAPI setInActiveSession 1");
+		string id = ParseInstallation.CurrentInstallation.InstallationId.ToString();
+		Assert.Contains("ParseCloud: schedulePush(pushType=2, currentInstallation=" + id + ", milliSeconds=7200000)", output);
+		Assert.Contains("ParseCloud: setInActiveSession(currentInstallation=" + id + ", isReset=1)", output);
+	}
+
+	[Fact]
+	public void Job24_SceneSwitchLoadsTheLevelAndChangesTheState()
+	{
+		Do("call NavigationManager SwitchSceneAndState Wardrobe MiniGame", "wait 1");
+		Assert.Equal("Wardrobe", Engine.LoadedLevel);
+		Assert.True(HudController.Instance.mapButton.activeInHierarchy);
+		Assert.False(HudController.Instance.currencyBar.activeSelf);
+		Assert.True(NuttySoundManager.Instance.isMusicPlaying(ClipState.BGM_KITCHEN));
+	}
+
+	[Fact]
+	public void Job25_MusicFollowsScreensPopupsLowerItAndSoundCallsWork()
+	{
+		NuttySoundManager sound = NuttySoundManager.Instance;
+		Do("wait 1", "click MainSettingsButton");
+		Assert.Equal(1f / 3f, Source("BGM_MENU").volume, 3);
+		Assert.NotNull(Source("Popup_Setting"));
+		Do("click SettingsCloseButton", "wait 1");
+		Assert.Equal(1f, Source("BGM_MENU").volume, 3);
+		Do("click MainPlayButton", "wait 1");
+		Assert.NotNull(Source("BGM_CHARACTER_SELECTION"));
+		Assert.Null(Source("BGM_MENU"));
+
+		AudioSource wow = sound.PlaySound(ClipState.Wow);
+		Assert.Contains(wow, sound.audioSourcesOneShot);
+		Assert.Same(wow, Source("Wow"));
+		Do("call NuttySoundManager PauseMusic BGM_CHARACTER_SELECTION");
+		Assert.False(sound.isMusicPlaying(ClipState.BGM_CHARACTER_SELECTION));
+		Do("call NuttySoundManager ResumeMusic BGM_CHARACTER_SELECTION");
+		Assert.True(sound.isMusicPlaying(ClipState.BGM_CHARACTER_SELECTION));
+		Do("call NuttySoundManager StopSoundFadeOut BGM_CHARACTER_SELECTION 0.5",
+			"call NuttySoundManager PlaySoundFadeIn BGM_KITCHEN 0.5", "wait 1");
+		Assert.Null(Source("BGM_CHARACTER_SELECTION"));
+		Assert.Equal(1f, Source("BGM_KITCHEN").volume, 3);
+	}
+
+	[Fact]
+	public void Job26_SoundManagerStartsMutedPlaysClipsAndMutes()
+	{
+		SoundManager sounds = SoundManager.Instance;
+		Do("call SoundManager PlaySFXClip Tap false");
+		Assert.False(sounds.isSoundEnabled);
+		Assert.False(sounds.sfxAudioSource.isPlaying);
+
+		Do("call SoundManager ResumeAllSounds", "call SoundManager PlayMainMenuBGMClip",
+			"call SoundManager PlaySFXClip Congratulations false", "call SoundManager PlayStarPopClip StarPop false");
+		Assert.Same(sounds.mainMenuBGMAudioSource, Source("MainMenuBGM"));
+		Assert.Equal(0.5f, sounds.mainMenuBGMAudioSource.volume);
+		Assert.Same(sounds.sfxAudioSource, Source("Congratulations"));
+		Assert.Equal(0.7f, sounds.sfxAudioSource.volume);
+		Assert.Same(sounds.starsPopAudioSource, Source("StarPop"));
+
+		Do("wait 3", "call SoundManager PlayRandomSFXClip");
+		Assert.StartsWith("ItemChange", sounds.sfxAudioSource.clip.name);
+		Do("wait 3", "call SoundManager PlayRandomPhotoshootClip");
+		Assert.StartsWith("Photoshoot", sounds.sfxAudioSource.clip.name);
+		Assert.True(sounds.sfxAudioSource.isPlaying);
+
+		Do("call SoundManager MuteAllSounds");
+		Assert.False(sounds.mainMenuBGMAudioSource.isPlaying);
+		Assert.Equal(0f, sounds.sfxAudioSource.volume);
+		Do("call SoundManager ResumeAllSounds");
+		Assert.True(sounds.mainMenuBGMAudioSource.isPlaying);
+		Do("call SoundManager StopAllSounds");
+		Assert.False(sounds.mainMenuBGMAudioSource.isPlaying);
+	}
+
+	[Fact]
+	public void Job27_TextHelpersSpaceAndCapitaliseAndSortersOrderAsNamed()
+	{
+		SocialHub hub = Game.socialhub;
+		Assert.Equal(new[] { "Friends List", "HTML Page", "Level 2", "Friends List" }, new[] { hub.GetTabName("FriendsList"),
+			hub.GetTabName("HTMLPage"), hub.GetTabName("Level2"), hub.ToProperCase("friendsList") });
+		string output = Do("call SocialHub.LevelSorter Sort Level12 Level2 Level7",
+			"call ListSorterAscending Sort 300 1,200 45", "call ListSorterDescending Sort 300 1,200 45");
+		Assert.Equal(new[] { "Level2 Level7 Level12", "45 300 1,200", "1,200 300 45" },
+			output.Split(new[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries));
+	}
+
+	[Fact]
+	public void Job28_PauseStopsGameTimeAndTheBookIsShownAndRemoved()
+	{
+		Do("call GameManager PauseGame", "click MainSettingsButton", "click SettingsCloseButton", "wait 1");
+		Assert.True(Game.isPaused);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(State.SettingsPopup, Top);
+		Do("call GameManager UnPauseGame", "wait 1");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(State.MainMenu, Top);
+
+		Do("click MainPlayButton", "call GameManager Bookobj");
+		Assert.NotNull(Active("BooksCanvas(Clone)"));
+		Do("call GameManager DestoryBookFunc");
+		Assert.Null(Active("BooksCanvas(Clone)"));
+		Assert.NotNull(Active("BooksCanvas"));
+	}
+
+	[Fact]
+	public void Job29_CoinsUnlocksAndStarsComeBackAfterQuitAndRestart()
+	{
+		string path = Path.Combine(Path.GetTempPath(), "home-job-prefs-" + Guid.NewGuid().ToString("N") + ".txt");
+		try
+		{
+			Scene.Build(path);
+			Player.coins = 250;
+			Player.jewels = 30;
+			PlayerPrefs.SetInt("STARS_Stage01", 2);
+			Do("click MainPlayButton", "click CharacterSkipButton", "click Chloe", "click CharacterPlayButton",
+				"click CharacterBuyYesButton", "click CharacterBackButton", "click MainQuitButton", "click QuitYesButton");
+			Assert.True(Engine.QuitRequested);
+
+			Scene.Build(path);
+			Assert.Equal(new[] { 250, 15, 2 }, new[] { Player.coins, Player.jewels, Player.GetTotalTrophies() });
+			Do("click MainPlayButton");
+			Assert.False(Character("Chloe").lockObject.activeSelf);
+			Assert.True(Character("Daisy").lockObject.activeSelf);
+		}
+		finally
+		{
+			File.Delete(path);
+		}
+	}
+}
