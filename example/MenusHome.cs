@@ -22,41 +22,6 @@ public static class MenusHome
 		menus.Add(CharacterPurchasePopup());
 	}
 
-	static T Menu<T>(GameManager.GameState state, bool isPopup) where T : BaseMenu
-	{
-		T menu = Engine.CreatePrefab(state.ToString()).AddComponent<T>();
-		menu.state = state;
-		menu.isPopup = isPopup;
-		return menu;
-	}
-
-	public static GameObject Button(string name, GameObject parent, string target, string method, params string[] args)
-	{
-		GameObject go = Obj(name, parent);
-		go.AddComponent<BoxCollider>();
-		ExampleButton button = go.AddComponent<ExampleButton>();
-		button.target = target;
-		button.method = method;
-		button.args = args;
-		return go;
-	}
-
-	static UILabel Label(string name, GameObject parent, string text)
-	{
-		UILabel label = Add<UILabel>(name, parent);
-		label.text = text;
-		return label;
-	}
-
-	static TweenScale PopupTween(GameObject go)
-	{
-		TweenScale tween = go.AddComponent<TweenScale>();
-		tween.from = new Vector3(0.5f, 0.5f, 1f);
-		tween.duration = 0.5f;
-		tween.enabled = false;
-		return tween;
-	}
-
 	static BaseMenu MainMenu()
 	{
 		BaseMenu menu = Menu<BaseMenu>(GameManager.GameState.MainMenu, false);
@@ -252,46 +217,16 @@ public static class MenusHome
 		return go;
 	}
 
-	// The 3D model on the character selection screen, with every mesh DressupController switches.
+	// The 3D model on the character selection screen, turning on its stand.
 	static GameObject CharacterModel(GameObject parent, RuntimeAnimatorController[] idleControllers)
 	{
-		GameObject go = Obj("CharacterModel", parent);
-		go.AddComponent<Animator>();
+		GameObject go = PlayStages.Character<CharacterSelectionDressupController>("CharacterModel", parent, idleControllers).gameObject;
 		TweenRotation turn = go.AddComponent<TweenRotation>();
 		turn.from = new Vector3(0f, -180f, 0f);
 		turn.to = new Vector3(0f, 180f, 0f);
 		turn.duration = 10f;
 		turn.enabled = false;
-		CharacterSelectionDressupController dress = go.AddComponent<CharacterSelectionDressupController>();
-		dress.deafultIdleAnimationController = idleControllers;
-		dress.gownMesh = new SkinnedMeshRenderer[] { Mesh<SkinnedMeshRenderer>("Gown0", go), Mesh<SkinnedMeshRenderer>("Gown1", go) };
-		dress.shirtMesh = new SkinnedMeshRenderer[] { Mesh<SkinnedMeshRenderer>("Shirt0", go), Mesh<SkinnedMeshRenderer>("Shirt1", go) };
-		dress.swimsuitMesh = Mesh<SkinnedMeshRenderer>("Swimsuit", go);
-		dress.skirtMesh = new SkinnedMeshRenderer[] { Mesh<SkinnedMeshRenderer>("Skirt0", go), Mesh<SkinnedMeshRenderer>("Skirt1", go) };
-		dress.pantsMesh = Mesh<SkinnedMeshRenderer>("Pants", go);
-		dress.hairsMesh = new SkinnedMeshRenderer[] { Mesh<SkinnedMeshRenderer>("Hair0", go), Mesh<SkinnedMeshRenderer>("Hair1", go) };
-		dress.shoesMesh = new SkinnedMeshRenderer[] { Mesh<SkinnedMeshRenderer>("Shoes0", go), Mesh<SkinnedMeshRenderer>("Shoes1", go) };
-		dress.bagMesh = new MeshRenderer[] { Mesh<MeshRenderer>("Bag0", go), Mesh<MeshRenderer>("Bag1", go) };
-		dress.hatMesh = new MeshRenderer[] { Mesh<MeshRenderer>("Hat0", go), Mesh<MeshRenderer>("Hat1", go) };
-		dress.gogglesMesh = Mesh<MeshRenderer>("Goggles", go);
-		dress.crownMesh = Mesh<MeshRenderer>("Crown", go);
-		dress.glovesMesh = Mesh<SkinnedMeshRenderer>("Gloves", go);
-		dress.jewelleryMesh = new SkinnedMeshRenderer[] { Mesh<SkinnedMeshRenderer>("Jewellery0", go), Mesh<SkinnedMeshRenderer>("Jewellery1", go) };
-		dress.skinMesh = Mesh<SkinnedMeshRenderer>("Skin", go);
-		dress.skinMesh.gameObject.SetActive(true);
-		dress.skinMesh.sharedMaterials = new Material[] {
-			new Material("skin_01_eyelashes"), new Material("skin_01"), new Material("skin_01_lips"), new Material("skin_01_eyelids") };
-		dress.eyeBallMesh = Mesh<MeshRenderer>("EyeBall", go);
-		dress.eyeBallMesh.gameObject.SetActive(true);
 		return go;
-	}
-
-	// A mesh part, hidden until the outfit needs it, with a material of its own.
-	static T Mesh<T>(string name, GameObject parent) where T : Renderer
-	{
-		T mesh = Add<T>(name, parent, false);
-		mesh.sharedMaterial = new Material(name);
-		return mesh;
 	}
 
 	static BaseMenu CharacterPurchasePopup()

@@ -31,65 +31,6 @@ public static class MenusPlay
 		menus.Add(PremiumInvitePopup());
 	}
 
-	static T Menu<T>(GameManager.GameState state, bool isPopup) where T : BaseMenu
-	{
-		T menu = Engine.CreatePrefab(state.ToString()).AddComponent<T>();
-		menu.state = state;
-		menu.isPopup = isPopup;
-		return menu;
-	}
-
-	static GameObject Button(string name, GameObject parent, string target, string method, params string[] args)
-	{
-		GameObject go = Obj(name, parent);
-		go.AddComponent<BoxCollider>();
-		ExampleButton button = go.AddComponent<ExampleButton>();
-		button.target = target;
-		button.method = method;
-		button.args = args;
-		return go;
-	}
-
-	// A button whose onClick calls a script of its own prefab, so each copy calls its own copy.
-	static GameObject Button(string name, GameObject parent, MonoBehaviour target, string method)
-	{
-		GameObject go = Obj(name, parent);
-		go.AddComponent<BoxCollider>();
-		go.AddComponent<PrefabButton>().onClick.Add(new EventDelegate(target, method));
-		return go;
-	}
-
-	static UILabel Label(string name, GameObject parent, string text)
-	{
-		UILabel label = Add<UILabel>(name, parent);
-		label.text = text;
-		return label;
-	}
-
-	static UISprite Sprite(string name, GameObject parent, string spriteName, bool active = true)
-	{
-		UISprite sprite = Add<UISprite>(name, parent, active);
-		sprite.spriteName = spriteName;
-		return sprite;
-	}
-
-	static TweenScale PopupTween(GameObject go)
-	{
-		TweenScale tween = go.AddComponent<TweenScale>();
-		tween.from = new Vector3(0.5f, 0.5f, 1f);
-		tween.duration = 0.5f;
-		tween.enabled = false;
-		return tween;
-	}
-
-	static T Tween<T>(GameObject go, float duration) where T : UITweener
-	{
-		T tween = go.AddComponent<T>();
-		tween.duration = duration;
-		tween.enabled = false;
-		return tween;
-	}
-
 	// ---- the map ----
 
 	static BaseMenu StageSelection()

@@ -31,7 +31,7 @@ public static class PlayStages
 		gm.wardrobeRenderer = Add<MeshRenderer>("Closet", gm.wardrobeStage);
 		gm.wardrobeRenderer.sharedMaterial = gm.closetMaterial;
 
-		DressupController character = Character<DressupController>("WardrobeCharacter", gm.wardrobeStage);
+		DressupController character = Character<DressupController>("WardrobeCharacter", gm.wardrobeStage, idleControllers);
 		character.tag = "WardrobeCharacter";
 	}
 
@@ -77,7 +77,7 @@ public static class PlayStages
 	}
 
 	// A dressable model: an Animator and every mesh the dress-up code switches, two per mesh array.
-	static T Character<T>(string name, GameObject parent) where T : DressupController
+	public static T Character<T>(string name, GameObject parent, RuntimeAnimatorController[] idleControllers) where T : DressupController
 	{
 		GameObject go = Obj(name, parent);
 		Animator animator = go.AddComponent<Animator>();
@@ -127,7 +127,7 @@ public static class PlayStages
 	// walk to the next. Each tween is kept disabled until the show plays it.
 	static CelebrationDressupController CelebrationCharacter(string name, GameObject stage)
 	{
-		CelebrationDressupController c = Character<CelebrationDressupController>(name, stage);
+		CelebrationDressupController c = Character<CelebrationDressupController>(name, stage, idleControllers);
 		GameObject go = c.gameObject;
 		c.catWalkAnimation = new RuntimeAnimatorController("CatWalk");
 

@@ -100,7 +100,7 @@ public class HomeJobTests : GameTest
 		Assert.Equal(State.CharacterSelection, Top);
 		UILabel name = Shown<CharacterListHandler>().characterNameLabel;
 		Assert.Equal("Ava", name.text);
-		Assert.Equal("Dresses/Gowns/MeshImages/gown_11_01", Worn("Gown0"));
+		Assert.Equal("Dresses/Gowns/MeshImages/gown_11_01", Worn("GownMesh0"));
 		Assert.False(Character("Ava").lockObject.activeSelf);
 		Assert.True(Character("Bella").lockObject.activeSelf);
 		Assert.Equal("10", Character("Bella").priceLabel.text);
@@ -109,8 +109,8 @@ public class HomeJobTests : GameTest
 
 		Do("click PreviousCharacterButton");
 		Assert.Equal("Daisy", name.text);
-		Assert.Equal("Dresses/Gowns/MeshImages/gown_14_01", Worn("Gown1"));
-		Assert.Null(Active("Gown0"));
+		Assert.Equal("Dresses/Gowns/MeshImages/gown_14_01", Worn("GownMesh1"));
+		Assert.Null(Active("GownMesh0"));
 		Do("click NextCharacterButton");
 		Assert.Equal("Ava", name.text);
 

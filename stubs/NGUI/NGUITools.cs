@@ -21,21 +21,6 @@ public static class NGUITools
 		return go;
 	}
 
-	/// <summary>A new empty child of parent.</summary>
-	public static GameObject AddChild(GameObject parent)
-	{
-		GameObject go = new GameObject("New Game Object");
-		if (parent != null)
-		{
-			Transform t = go.transform;
-			t.parent = parent.transform;
-			t.localPosition = Vector3.zero;
-			t.localRotation = Quaternion.identity;
-			t.localScale = new Vector3(1f, 1f, 1f);
-		}
-		return go;
-	}
-
 	/// <summary>A random integer from min to max, both included (unlike Random.Range).</summary>
 	public static int RandomRange(int min, int max)
 	{

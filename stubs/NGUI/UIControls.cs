@@ -12,7 +12,6 @@ public class UIScrollView : MonoBehaviour
 public class UIGrid : MonoBehaviour
 {
 	public float cellWidth = 200f;
-	public float cellHeight = 200f;
 
 	/// <summary>Lays the active children out in a row, one cell apart, in their order.</summary>
 	public void Reposition()
