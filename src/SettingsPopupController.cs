@@ -76,6 +76,7 @@ public class SettingsPopupController : BaseMenu {
 
 	public void SetVolumeStateOn()
 	{
+		NuttySoundManager.Instance.SoundEnabled = false;
 		Debug.Log ("val");
 
 		AudioListener.volume = 0;
@@ -94,6 +95,7 @@ public class SettingsPopupController : BaseMenu {
 
 	public void SetVolumeStateOff()
 	{
+		NuttySoundManager.Instance.SoundEnabled = true;
 		Debug.Log ("val");
 
 		AudioListener.volume = 1;
@@ -112,6 +114,7 @@ public class SettingsPopupController : BaseMenu {
 
 	public void SetMusicStateOn()
 	{
+		NuttySoundManager.Instance.MusicEnabled = false;
 		Debug.Log ("val");
 
 		AudioListener.volume = 0;
@@ -132,6 +135,7 @@ public class SettingsPopupController : BaseMenu {
 
 	public void SetMusicStateOff()
 	{
+		NuttySoundManager.Instance.MusicEnabled = true;
 		Debug.Log ("val");
 
 		AudioListener.volume = 1;

@@ -122,7 +122,7 @@ public class UnlockedStageDetailsPopupController : BaseMenu
         MenuManager.Instance.PushMenu(GameManager.GameState.Wardrobe);
 
         // Any stage id containing one of these substrings is paid. The price is cast to int, so
-        // fractions are truncated. The deduction happens only when the balance covers it.
+        // fractions are truncated. The tickets pay it when they cover it, else the first-time tickets.
         if (GameManager.Instance.selectedStageData.stageId.Contains("PremiumStage") ||
             GameManager.Instance.selectedStageData.stageId.Contains("Stage06") ||
             GameManager.Instance.selectedStageData.stageId.Contains("Stage07") ||
@@ -131,6 +131,10 @@ public class UnlockedStageDetailsPopupController : BaseMenu
             if (GameManager.Instance.player.tickets >= (int)GameManager.Instance.selectedStageData.price)
             {
                 GameManager.Instance.player.tickets -= (int)GameManager.Instance.selectedStageData.price;
+            }
+            else if (GameManager.Instance.player.firstTimeTickets >= (int)GameManager.Instance.selectedStageData.price)
+            {
+                GameManager.Instance.player.firstTimeTickets -= (int)GameManager.Instance.selectedStageData.price;
             }
         }
         HudController.Instance.UpdateStageProgress(1f);

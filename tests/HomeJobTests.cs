@@ -75,15 +75,23 @@ public class HomeJobTests : GameTest
 		Do("click SoundOffButton", "click MusicOnButton");
 		Assert.Equal(0f, AudioListener.volume);
 		Assert.NotNull(Active("MusicOffButton"));
-		Do("click MusicOffButton", "call VolumeSlider value 0.5");
+		Assert.Null(Source("BGM_MENU"));
+		Do("click MusicOffButton");
+		Assert.NotNull(Source("BGM_MENU"));
+		// Both switched off: saved, and the music stays silent though the volume moves.
+		Do("click SoundOnButton", "click MusicOnButton", "call VolumeSlider value 0.5");
 		Assert.Equal(0.5f, AudioListener.volume);
 		Assert.Equal(0.5f, PlayerPrefs.GetFloat("globalVolume"));
+		Assert.Equal(new[] { "False", "False" }, new[] { PlayerPrefs.GetString("GAME_SOUND"), PlayerPrefs.GetString("GAME_MUSIC") });
 
 		string output = Do("click SettingsRateUsButton", "click SettingsCloseButton", "wait 1");
 		Assert.Contains("Application.OpenURL: market://details?id=com.example.fashiongame", output);
 		Assert.Equal(State.MainMenu, Top);
+		Assert.Equal(0f, Source("BGM_MENU").volume);
 		Do("click MainSettingsButton");
-		Assert.Equal(0.5f, Shown<SettingsPopupController>().globalVolume.value);
+		SettingsPopupController settings = Shown<SettingsPopupController>();
+		Assert.Equal(0.5f, settings.globalVolume.value);
+		Assert.False(settings.sound.value || settings.music.value);
 
 		Do("click SettingsLoginButton");
 		Assert.Equal(State.SocialHub, Top);

@@ -402,6 +402,10 @@ public class PlayJobTests : GameTest
 		Assert.Contains("ConsoliAds: an interstitial would show", output);
 		Assert.Null(Active("PremiumStageSwirl"));
 		Assert.NotNull(Active("BakerySwirl"));
+		// The first-time ticket paid for the show.
+		Assert.Equal("0", Text("TicketsLabel"));
+		Do("click PremiumStage");
+		Assert.Equal(State.PremiumLockedStagePopup, Top);
 	}
 
 	[Fact]
