@@ -696,10 +696,18 @@ public static class Host
 		}
 	}
 
+	// The wardrobe's item lists slide in from out of view, so they are out of view while their slide
+	// stands at its start.
+	static bool SlidOut(Transform t)
+	{
+		TweenPosition slide = t.GetComponent<TweenPosition>();
+		return t.name == "ItemListsPanel" && slide != null && slide.value.Equals(slide.from);
+	}
+
 	// The visible widgets of the active part of the tree, one line each with the object's path.
 	static void Collect(Transform t, string path, List<string> lines, List<string> buttons)
 	{
-		if (!t.gameObject.activeSelf)
+		if (!t.gameObject.activeSelf || SlidOut(t))
 		{
 			return;
 		}

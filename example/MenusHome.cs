@@ -187,9 +187,11 @@ public static class MenusHome
 		menu.BookCanvas = Obj("BookCanvas", go);
 		Button("CharacterBackButton", go, "CharacterSelectionPanel", "BackBtnPressed");
 
-		CharacterListHandler list = go.AddComponent<CharacterListHandler>();
-		list.categoriesScrollView = Add<UIScrollView>("CharacterScrollView", go);
-		list.categoriesGrid = Add<UIGrid>("CharacterGrid", list.categoriesScrollView.gameObject);
+		// The handler sits on the grid it fills, so the thumbnails it adds are the grid's children.
+		UIScrollView scrollView = Add<UIScrollView>("CharacterScrollView", go);
+		CharacterListHandler list = Add<CharacterListHandler>("CharacterGrid", scrollView.gameObject);
+		list.categoriesScrollView = scrollView;
+		list.categoriesGrid = list.gameObject.AddComponent<UIGrid>();
 		list.categoryPrefab = CharacterThumbnailPrefab();
 		list.characterNameLabel = Add<UILabel>("CharacterNameLabel", go);
 		list.watchVideoButton = Button("WatchStoryButton", go, "CharacterSelectionPanel", "OnWatchVideoButtonClicked").AddComponent<UIButton>();

@@ -360,7 +360,10 @@ public static class MenusPlay
 		menu.timerFillImage = Sprite("TimerFill", go, "timer_fill").gameObject;
 		menu.timer = Label("TimerLabel", go, "").gameObject;
 		menu.scoreLb = Label("ScoreLabel", go, "0").gameObject;
-		Tween<TweenScale>(menu.scoreLb, 0.3f).to = new Vector3(1.3f, 1.3f, 1f);
+		// The score grows after every point; the bar's stars are checked when it has grown.
+		TweenScale scoreUp = Tween<TweenScale>(menu.scoreLb, 0.3f);
+		scoreUp.to = new Vector3(1.3f, 1.3f, 1f);
+		scoreUp.onFinished.Add(new EventDelegate(menu, "UpdateProgressBarStars"));
 		menu.sortItemCountLb = Label("TargetLabel", go, "").gameObject;
 		UISprite progress = Sprite("ProgressBar", go, "progress_fill");
 		progress.fillAmount = 0f;
@@ -368,7 +371,6 @@ public static class MenusPlay
 		TweenFill fill = Tween<TweenFill>(menu.progressBar, 0.3f);
 		fill.from = 0f;
 		fill.to = 0f;
-		fill.onFinished.Add(new EventDelegate(menu, "UpdateProgressBarStars"));
 		menu.pgBarStarPoints = new float[] { 0.3f, 0.6f, 0.9f };
 		menu.progressBarStars = new GameObject[3];
 		menu.starParticle = new GameObject[3];

@@ -159,6 +159,9 @@ public static class Scene
 		}
 		manager.itemChangeClips = new AudioClip[] { new AudioClip("ItemChange1", 2f), new AudioClip("ItemChange2", 2f), new AudioClip("ItemChange3", 2f) };
 		manager.photoshootClips = new AudioClip[] { new AudioClip("Photoshoot1", 2f), new AudioClip("Photoshoot2", 2f) };
+		// Its volume sliders, whose onChange calls it as NGUI's would.
+		EventDelegate.Add(Add<UISlider>("SFXVolumeSlider", go).onChange, new EventDelegate(manager, "SFXVolumeControl"));
+		EventDelegate.Add(Add<UISlider>("MusicVolumeSlider", go).onChange, new EventDelegate(manager, "MainVolumeControl"));
 		return go;
 	}
 

@@ -15,6 +15,8 @@ public class NavigationManager {
 
 	public void SwitchSceneAndState (string sceneName, GameManager.GameState g){
 		Application.LoadLevel (sceneName);
+		GameManager.Instance.previousState = GameManager.Instance.currentState;
+		GameManager.Instance.currentState = g;
 		GameManager.Instance.ChangeGameStateTo(g);	
 
 	}

@@ -112,6 +112,7 @@ public class HomeJobTests : GameTest
 		Assert.False(Character("Ava").lockObject.activeSelf);
 		Assert.True(Character("Bella").lockObject.activeSelf);
 		Assert.Equal("10", Character("Bella").priceLabel.text);
+		Assert.Equal(200f, Character("Bella").transform.localPosition.x);
 		Assert.Equal("gems", Character("Bella").currencyIcon.spriteName);
 		Assert.Equal("Stat Badges/Colored/1", Active("Badge1").GetComponent<UITexture>().mainTexture.name);
 
@@ -229,6 +230,7 @@ public class HomeJobTests : GameTest
 	{
 		Do("call NavigationManager SwitchSceneAndState Wardrobe MiniGame", "wait 1");
 		Assert.Equal("Wardrobe", Engine.LoadedLevel);
+		Assert.Equal(new[] { State.MiniGame, State.MainMenu }, new[] { Game.currentState, Game.previousState });
 		Assert.True(HudController.Instance.mapButton.activeInHierarchy);
 		Assert.False(HudController.Instance.currencyBar.activeSelf);
 		Assert.True(NuttySoundManager.Instance.isMusicPlaying(ClipState.BGM_KITCHEN));
@@ -281,6 +283,10 @@ public class HomeJobTests : GameTest
 		Do("wait 3", "call SoundManager PlayRandomPhotoshootClip");
 		Assert.StartsWith("Photoshoot", sounds.sfxAudioSource.clip.name);
 		Assert.True(sounds.sfxAudioSource.isPlaying);
+
+		Do("call SFXVolumeSlider value 0.3", "call MusicVolumeSlider value 0.6");
+		Assert.Equal(new[] { 0.3f, 0.3f, 0.6f }, new[] { sounds.sfxAudioSource.volume, sounds.starsPopAudioSource.volume,
+			sounds.mainMenuBGMAudioSource.volume });
 
 		Do("call SoundManager MuteAllSounds");
 		Assert.False(sounds.mainMenuBGMAudioSource.isPlaying);

@@ -214,10 +214,12 @@ public class PlayJobTests : GameTest
 		Assert.Equal("gems", lists.Find("Gowns/gown_07/ItemLock/ItemCurrency").GetComponent<UISprite>().spriteName);
 		Assert.Equal("1", Game.selectedCategory);
 		Assert.Equal(2f / 3f, HudController.Instance.stageProgressFill.fillAmount, 4);
+		Assert.Contains("gown_01", Do("show"));
 
 		Do("click Gowns", "wait 0.5");
 		Assert.Null(Game.selectedCategory);
 		Assert.Equal(hidden.x, panel.localPosition.x, 3);
+		Assert.DoesNotContain("gown_01", Do("show"));
 
 		Do("click CategoryStar");
 		Assert.Equal("Mandatory Category", Text("CategoryInfoText"));

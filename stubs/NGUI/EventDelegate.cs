@@ -55,7 +55,7 @@ public class EventDelegate
 			if (mi != null && mi.ReturnType == typeof(void))
 				return (Callback)Delegate.CreateDelegate(typeof(Callback), target, mi);
 		}
-		Debug.LogError("EventDelegate: " + target.GetType().Name + " has no method " + name + "()");
+		Debug.Log("EventDelegate: " + target.GetType().Name + " has no method " + name + "()");
 		return null;
 	}
 
@@ -70,7 +70,7 @@ public class EventDelegate
 			if (del != null)
 			{
 				try { del.Execute(); }
-				catch (Exception ex) { Debug.LogError(ex.ToString()); }
+				catch (Exception ex) { Debug.Log(ex.ToString()); }
 				if (i >= list.Count) break;
 				if (list[i] != del) continue;
 			}

@@ -160,7 +160,7 @@ public abstract class UITweener : MonoBehaviour
 	}
 
 	/// <summary>Gets the tween of type T on go (adding one), set to play forward from the start over
-	/// duration seconds, and enables it. Its onFinished callbacks are kept.</summary>
+	/// duration seconds, and enables it. Its onFinished callbacks are cleared.</summary>
 	protected static T Begin<T>(GameObject go, float duration) where T : UITweener
 	{
 		T comp = go.GetComponent<T>();
@@ -169,6 +169,7 @@ public abstract class UITweener : MonoBehaviour
 		comp.duration = duration;
 		comp.mFactor = 0f;
 		comp.mForward = true;
+		comp.onFinished.Clear();
 		comp.enabled = true;
 		return comp;
 	}
