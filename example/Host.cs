@@ -9,15 +9,14 @@ using UnityEngine;
 // then one frame runs.
 public static class Host
 {
-	const BindingFlags Members = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance |
-		BindingFlags.Static | BindingFlags.DeclaredOnly;
+	const BindingFlags Members = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly;
 
 	const string Help =
 		"Commands:\n" +
 		"  click NAME                  tap the active object NAME\n" +
-		"  call TARGET METHOD [ARG...] call a method (or set a field) of a component type, plain game\n" +
-		"                              class or active object; ARGs: numbers, true/false, enum names,\n" +
-		"                              object names, text\n" +
+		"  call TARGET METHOD [ARG...] call a public method of a component type, plain game class or\n" +
+		"                              active object (or read a value, or set a slider's value);\n" +
+		"                              ARGs: numbers, true/false, enum names, object names, text\n" +
 		"  drop NAME TARGET            let the dragged object NAME go over TARGET\n" +
 		"  wait SECONDS                run the game for that long\n" +
 		"  net on|off                  switch the network\n" +
@@ -187,7 +186,7 @@ public static class Host
 		return false;
 	}
 
-	// The `call` command (and every wired button). TARGET is a type name (the first active scene
+	// The `call` command (and every wired button). TARGET is a game type name (the first active scene
 	// component of that type; for a plain game class the GameManager field holding one; static members
 	// on the type itself) or else the name of an active object, whose components are searched. An
 	// IComparer type with METHOD Sort sorts the ARGs.
@@ -254,16 +253,13 @@ public static class Host
 
 	static Type FindType(string name)
 	{
-		Assembly[] assemblies = { typeof(GameManager).Assembly, typeof(GameObject).Assembly, typeof(Host).Assembly };
-		foreach (Assembly assembly in assemblies)
+		// The game's classes only: the stand-ins' are reached through the scene's objects.
+		foreach (Type t in typeof(GameManager).Assembly.GetTypes())
 		{
-			foreach (Type t in assembly.GetTypes())
+			if (t.Name == name || t.FullName == name || t.FullName.Replace('+', '.') == name ||
+			    (t.DeclaringType != null && t.DeclaringType.Name + "." + t.Name == name))
 			{
-				if (t.Name == name || t.FullName == name || t.FullName.Replace('+', '.') == name ||
-				    (t.DeclaringType != null && t.DeclaringType.Name + "." + t.Name == name))
-				{
-					return t;
-				}
+				return t;
 			}
 		}
 		return null;
@@ -325,15 +321,17 @@ public static class Host
 		return false;
 	}
 
-	// Calls the method (any visibility) whose parameters the ARGs convert to; else sets (one ARG) or
-	// prints (no ARG) the public field or property of that name. False when there is none.
+	// Calls the public method whose parameters the ARGs convert to; else prints (no ARG) the public
+	// field or property of that name, or sets it (one ARG) on a slider or progress bar only, as a
+	// player moves one. False when there is none.
 	static bool Invoke(Type type, object instance, string name, string[] args)
 	{
 		for (Type t = type; t != null; t = t.BaseType)
 		{
 			foreach (MethodInfo mi in t.GetMethods(Members))
 			{
-				if (mi.Name != name || mi.IsGenericMethodDefinition || (!mi.IsStatic && instance == null))
+				// Property accessors are not buttons: a value is set only as below.
+				if (mi.Name != name || mi.IsSpecialName || mi.IsGenericMethodDefinition || (!mi.IsStatic && instance == null))
 				{
 					continue;
 				}
@@ -360,7 +358,7 @@ public static class Host
 		PropertyInfo property = type.GetProperty(name, publicMembers);
 		Type valueType = field != null ? field.FieldType : (property != null ? property.PropertyType : null);
 		bool isStatic = field != null ? field.IsStatic : (property != null && property.GetAccessors()[0].IsStatic);
-		if (valueType == null || args.Length > 1 || (!isStatic && instance == null))
+		if (valueType == null || args.Length > 1 || (!isStatic && instance == null) || (args.Length == 1 && !(instance is UIProgressBar)))
 		{
 			return false;
 		}

@@ -12,6 +12,7 @@ public static class Program
 		string prefsFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile),
 			".dressup-example", "playerprefs.txt");
 		bool fresh = false;
+		int seed;
 		for (int i = 0; i < args.Length; i++)
 		{
 			if (args[i] == "--prefs" && i + 1 < args.Length)
@@ -22,11 +23,17 @@ public static class Program
 			{
 				fresh = true;
 			}
+			else if (args[i] == "--seed" && i + 1 < args.Length && int.TryParse(args[i + 1], out seed))
+			{
+				UnityEngine.Random.InitState(seed);
+				i++;
+			}
 			else
 			{
-				Console.WriteLine("usage: dotnet run --project example [-- [--prefs PATH] [--fresh]]");
+				Console.WriteLine("usage: dotnet run --project example [-- [--prefs PATH] [--fresh] [--seed N]]");
 				Console.WriteLine("  --prefs PATH  where the saved progress is kept (default ~/.dressup-example/playerprefs.txt)");
 				Console.WriteLine("  --fresh       delete the saved progress first, to start as a new player");
+				Console.WriteLine("  --seed N      fix the random draws (the mini game's cupcakes, the invite's stage ...)");
 				return args[i] == "--help" ? 0 : 2;
 			}
 		}

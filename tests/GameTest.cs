@@ -6,14 +6,15 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts from the scene the example builds, with empty saves and unpaid billing, and
-// drives it with the example's commands. Do returns what the game printed meanwhile and fails on
+// Each test starts from the scene the example builds, with empty saves, unpaid billing and fixed
+// random draws, and drives it with the example's commands. Do returns what the game printed meanwhile and fails on
 // any exception the game threw.
 public abstract class GameTest
 {
 	protected GameTest()
 	{
 		BillingService.Reset();
+		UnityEngine.Random.InitState(7);
 		Capture(() => Scene.Build(null));
 	}
 

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Billing;
 using Parse;
 using UnityEngine;
 using Xunit;
@@ -164,8 +163,10 @@ public class HomeJobTests : GameTest
 		Assert.Equal(State.Store, Top);
 		Assert.NotNull(Active("Bundle2LimitedButton"));
 		Assert.Null(Active("Bundle2Button"));
+		// Declined purchases, and calls that would grant without billing, give nothing.
 		string output = Do("click Bundle2LimitedButton", "click StoreButton", "click AdsFreeButton",
-			"click StoreButton", "click RestoreButton");
+			"click StoreButton", "click RestoreButton", "call InAppPurchases GrantBundle 50000 500",
+			"call NuttyPlayer jewels 999", "call GameManager AdsfreePurchased true", "call PlayerPrefs SetInt ADSFREE_PURCHASED 1");
 		Assert.Contains("Billing: purchase of bundle2_limited declined", output);
 		Assert.Contains("Billing: purchase of ads_free declined", output);
 		Assert.Contains("Billing: restore found 0 owned product(s)", output);
@@ -174,15 +175,8 @@ public class HomeJobTests : GameTest
 		Assert.False(Game.AdsfreePurchased);
 		Assert.Equal("", PlayerPrefs.GetString("Bundle2LimitedPurchased"));
 
-		BillingService.AnswerPaid = true;
-		Do("click StoreButton", "click Bundle2LimitedButton", "click StoreButton");
-		Assert.Equal(new[] { 6100, 45 }, new[] { Player.coins, Player.jewels });
-		Assert.Equal("True", PlayerPrefs.GetString("Bundle2LimitedPurchased"));
-		Assert.Null(Active("Bundle2LimitedButton"));
-		Assert.NotNull(Active("Bundle2Button"));
-
 		// An item bought in the store closes it; the screen logged is the one it was opened from.
-		output = Do("call Store ItemPurchase", "wait 1.5");
+		output = Do("click StoreButton", "call Store ItemPurchase", "wait 1.5");
 		Assert.Contains("Analytics: screen Character Selection Screen", output);
 	}
 

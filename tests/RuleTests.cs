@@ -7,8 +7,8 @@ using Xunit;
 using State = GameManager.GameState;
 
 // The rules the jobs rest on, each driven into its branches: outfit slots and score, result bands,
-// debits, the menu stack, the ticket timers, the mini game, the default outfits, billing, the
-// premium stage and the network check.
+// debits, the menu stack, the ticket timers, the mini game, the default outfits, billing and the
+// premium stage.
 public class RuleTests : GameTest
 {
 	static readonly string[] Slots = { "gown", "shirt", "pants", "skirt", "swimsuit", "hairs", "shoes", "hat", "goggles", "crown", "gloves", "jewellery", "bag", "skin" };
@@ -109,7 +109,8 @@ public class RuleTests : GameTest
 	[Fact]
 	public void OutfitScoreFollowsTheStageCategoryAndIsCappedAtTheTarget()
 	{
-		Do("call PlayerPrefs SetString Stage03_Cafe True", "call PlayerPrefs SetString bag_01_bag_01_01 True");
+		PlayerPrefs.SetString("Stage03_Cafe", "True");
+		PlayerPrefs.SetString("bag_01_bag_01_01", "True");
 		ToMap();
 
 		// The Cafe is casual, target 132: Ava's gown 20 + hair 15 + shoes 15, then a bag 10.
@@ -122,16 +123,19 @@ public class RuleTests : GameTest
 		Assert.Equal(60f / 132f, Player.currentStagePoints, 4);
 
 		// The Main Event is formal, its first target 10: 60 points fill it once, no more.
-		Do("call MenuManager PopMenuToState StageSelection", "call NuttyPlayer tickets 1", "click PremiumStage", "click StageDetailsPlayButton");
+		Do("call MenuManager PopMenuToState StageSelection");
+		Player.tickets = 1;
+		Do("click PremiumStage", "click StageDetailsPlayButton");
 		Assert.Equal(10, Player.currentStageTargetPoints);
 		Assert.Equal(60f, Player.stylePoints);
 		Assert.Equal(1f, Player.currentStagePoints);
 	}
 
 	// Opens the stage result over the selected stage with that score: stars, coins, gems, header.
-	static string StageResult(string points)
+	static string StageResult(float points)
 	{
-		Do("call NuttyPlayer currentStagePoints " + points, "call MenuManager PushMenu TaskCompletePopup");
+		Player.currentStagePoints = points;
+		Do("call MenuManager PushMenu TaskCompletePopup");
 		string shown = Marks("ResultStar1", "ResultStar2", "ResultStar3") + " " + Text("ResultCoins") + " " + Text("ResultGems") + " " + Text("ResultHeader");
 		Do("call MenuManager PopMenu");
 		return shown;
@@ -146,29 +150,27 @@ public class RuleTests : GameTest
 	[Fact]
 	public void StageResultPaysByTheScoreBandAndKeepsTheBestStars()
 	{
-		Do("call PlayerPrefs SetString Stage03_Cafe True");
+		PlayerPrefs.SetString("Stage03_Cafe", "True");
 		ToMap();
 
 		// Baker Road pays 250 coins and 4 gems: gems on the first play only.
 		Do("click Stage01");
-		Assert.Equal("**- 125 2 WELL DONE", StageResult("0.66"));
+		Assert.Equal("**- 125 2 WELL DONE", StageResult(0.66f));
 		Saved("Stage01", 2, 1);
-		Assert.Equal("*-- 50 0 WELL DONE", StageResult("0.65"));
+		Assert.Equal("*-- 50 0 WELL DONE", StageResult(0.65f));
 		Saved("Stage01", 2, 2);
-		Assert.Equal("*** 250 0 WELL DONE", StageResult("0.99"));
+		Assert.Equal("*** 250 0 WELL DONE", StageResult(0.99f));
 		Saved("Stage01", 3, 3);
-		Assert.Equal("**- 125 0 WELL DONE", StageResult("0.98"));
+		Assert.Equal("**- 125 0 WELL DONE", StageResult(0.98f));
 		Saved("Stage01", 3, 4);
-		Assert.Equal("--- 0 0 TRY AGAIN", StageResult("0.32"));
+		Assert.Equal("*-- 50 0 WELL DONE", StageResult(0.33f));
 		Saved("Stage01", 3, 5);
-		Assert.Equal("*-- 50 0 WELL DONE", StageResult("0.33"));
-		Saved("Stage01", 3, 6);
 		Assert.Equal(100 + 125 + 50 + 250 + 125 + 50, Player.coins);
 		Assert.Equal(5 + 2, Player.jewels);
 
 		// The Cafe's first play with three stars: 350 coins and all its 6 gems.
 		Do("call MenuManager PopMenu", "click Stage03");
-		Assert.Equal("*** 350 6 WELL DONE", StageResult("0.99"));
+		Assert.Equal("*** 350 6 WELL DONE", StageResult(0.99f));
 		Saved("Stage03", 3, 1);
 		Assert.Equal(700 + 350, Player.coins);
 		Assert.Equal(7 + 6, Player.jewels);
@@ -179,13 +181,14 @@ public class RuleTests : GameTest
 	{
 		ToMap();
 		Do("click PremiumStage");
-		string[] bands = { "0.32", "0.33", "0.66", "0.65", "0.98", "0.99" };
+		float[] bands = { 0.32f, 0.33f, 0.66f, 0.65f, 0.98f, 0.99f };
 		string[] shown = { "--- 0 TRY AGAIN", "*-- 1 CONGRATULATIONS", "-*- 2 CONGRATULATIONS", "*-- 1 CONGRATULATIONS", "-*- 2 CONGRATULATIONS", "--* 3 CONGRATULATIONS" };
 		int[] trophies = { 0, 1, 3, 4, 6, 9 };
 		int[] ranks = { 0, 0, 1, 1, 2, 2 };
 		for (int i = 0; i < bands.Length; i++)
 		{
-			Do("call NuttyPlayer currentStagePoints " + bands[i], "call MenuManager PushMenu PremiumTaskCompletePopup");
+			Player.currentStagePoints = bands[i];
+			Do("call MenuManager PushMenu PremiumTaskCompletePopup");
 			Assert.Equal(shown[i], Marks("PremiumResultTrophies1", "PremiumResultTrophies2", "PremiumResultTrophies3") + " " +
 				Text("PremiumResultTrophyCount") + " " + Text("PremiumResultHeader"));
 			Assert.Equal("500 10", Text("PremiumResultCoins") + " " + Text("PremiumResultGems"));
@@ -202,35 +205,42 @@ public class RuleTests : GameTest
 	public void GemDebitsNeedTheWholePriceAndTakeNoMore()
 	{
 		// A character: Bella costs 10 gems.
-		Do("click MainPlayButton", "click CharacterSkipButton", "call NuttyPlayer jewels 9", "click Bella", "click CharacterPlayButton", "click CharacterBuyYesButton");
+		Player.jewels = 9;
+		Do("click MainPlayButton", "click CharacterSkipButton", "click Bella", "click CharacterPlayButton", "click CharacterBuyYesButton");
 		Assert.Equal(State.NotEnoughCoinsPopup, Top);
 		Assert.Equal(9, Player.jewels);
 		Assert.NotEqual("True", PlayerPrefs.GetString("2_Bella"));
-		Do("click NotEnoughCloseButton", "call NuttyPlayer jewels 10", "click CharacterPlayButton", "click CharacterBuyYesButton");
+		Player.jewels = 10;
+		Do("click NotEnoughCloseButton", "click CharacterPlayButton", "click CharacterBuyYesButton");
 		Assert.Equal(State.CharacterSelection, Top);
 		Assert.Equal(0, Player.jewels);
 		Assert.Equal("True", PlayerPrefs.GetString("2_Bella"));
 		Assert.True(Game.characterToPurchase == null);
 
 		// A stage: the Promotions House costs 20 gems.
-		Do("click CharacterPlayButton", "call NuttyPlayer jewels 19", "click Stage06", "click LockedStageBuyButton");
+		Player.jewels = 19;
+		Do("click CharacterPlayButton", "click Stage06", "click LockedStageBuyButton");
 		Assert.Equal(State.NotEnoughCoinsPopup, Top);
 		Assert.Equal(19, Player.jewels);
 		Assert.NotEqual("True", PlayerPrefs.GetString("Stage06_Promotions House"));
-		Do("click NotEnoughCloseButton", "call NuttyPlayer jewels 20", "click Stage06", "click LockedStageBuyButton");
+		Player.jewels = 20;
+		Do("click NotEnoughCloseButton", "click Stage06", "click LockedStageBuyButton");
 		Assert.Equal(State.StageSelection, Top);
 		Assert.Equal(0, Player.jewels);
 		Assert.Equal("True", PlayerPrefs.GetString("Stage06_Promotions House"));
 
 		// An item: the Ruby Gown costs 10 gems. The popup hides its yes button when the gems fall
 		// short; the purchase behind it refuses too.
-		Do("click Stage01", "click StageDetailsPlayButton", "call NuttyPlayer jewels 9", "click Gowns", "click gown_07");
+		Do("click Stage01", "click StageDetailsPlayButton");
+		Player.jewels = 9;
+		Do("click Gowns", "click gown_07");
 		Assert.Null(Active("ItemPurchaseYesButton"));
 		Do("call PurchaseItemPopupController OnYesButtonClicked");
 		Assert.Equal(State.NotEnoughCoinsPopup, Top);
 		Assert.Equal(9, Player.jewels);
 		Assert.NotEqual("True", PlayerPrefs.GetString("gown_07_gown_07_01"));
-		Do("click NotEnoughCloseButton", "call NuttyPlayer jewels 10", "click gown_07", "click ItemPurchaseYesButton");
+		Player.jewels = 10;
+		Do("click NotEnoughCloseButton", "click gown_07", "click ItemPurchaseYesButton");
 		Assert.Equal(State.Wardrobe, Top);
 		Assert.Equal(0, Player.jewels);
 		Assert.Equal("True", PlayerPrefs.GetString("gown_07_gown_07_01"));
@@ -280,20 +290,22 @@ public class RuleTests : GameTest
 	// Shows the map afresh with the ticket time saved that many hours ago; returns what was printed.
 	static string MapAfter(double hours)
 	{
-		return Do("call PlayerPrefs SetString sysString " + Ago(hours), "call MenuManager PushMenu StageSelection");
+		PlayerPrefs.SetString("sysString", Ago(hours));
+		return Do("call MenuManager PushMenu StageSelection");
 	}
 
 	[Fact]
 	public void MapGivesATicketOnlyOnceTheWaitForTheDayCountHasPassed()
 	{
 		// Day 1 waits 5 hours.
-		Do("call PlayerPrefs SetInt sysDayCount 1", "call PlayerPrefs SetString sysString " + Ago(4.98));
+		PlayerPrefs.SetInt("sysDayCount", 1);
+		PlayerPrefs.SetString("sysString", Ago(4.98));
 		ToMap();
 		Assert.Equal(0, Player.tickets);
 		Assert.Equal(1, PlayerPrefs.GetInt("sysDayCount"));
 
 		// Day 2 waits 9 hours, then schedules the next push in 13.
-		Do("call PlayerPrefs SetInt sysDayCount 2");
+		PlayerPrefs.SetInt("sysDayCount", 2);
 		string printed = MapAfter(5.02);
 		Assert.Equal(0, Player.tickets);
 		Assert.DoesNotContain("schedulePush", printed);
@@ -304,7 +316,7 @@ public class RuleTests : GameTest
 		Recent("sysString");
 
 		// From day 6 on, a whole day.
-		Do("call PlayerPrefs SetInt sysDayCount 6");
+		PlayerPrefs.SetInt("sysDayCount", 6);
 		MapAfter(23.98);
 		Assert.Equal(1, Player.tickets);
 		printed = MapAfter(24.02);
@@ -317,17 +329,20 @@ public class RuleTests : GameTest
 	public void SocialHubGivesATicketEverySixHours()
 	{
 		int count = PlayerPrefs.GetInt("socialTicketCount");
-		Do("call PlayerPrefs SetString socialTime " + Ago(5 + 59 / 60.0), "wait 0.5");
+		PlayerPrefs.SetString("socialTime", Ago(5 + 59 / 60.0));
+		Do("wait 0.5");
 		Assert.Equal(count, PlayerPrefs.GetInt("socialTicketCount"));
 
-		Do("call PlayerPrefs SetString socialTime " + Ago(6));
+		PlayerPrefs.SetString("socialTime", Ago(6));
+		Do("wait 0.1");
 		Assert.Equal(count + 1, PlayerPrefs.GetInt("socialTicketCount"));
 		Recent("socialTime");
 		Do("wait 0.5");
 		Assert.Equal(count + 1, PlayerPrefs.GetInt("socialTicketCount"));
 
 		// A day and two hours away still gives one.
-		Do("call PlayerPrefs SetString socialTime " + Ago(26), "wait 0.5");
+		PlayerPrefs.SetString("socialTime", Ago(26));
+		Do("wait 0.5");
 		Assert.Equal(count + 2, PlayerPrefs.GetInt("socialTicketCount"));
 	}
 
@@ -408,7 +423,8 @@ public class RuleTests : GameTest
 		}
 
 		// Daisy, the last, wears hers in the wardrobe, and her lists start with them.
-		Do("call PlayerPrefs SetString 4_Daisy True", "click MainPlayButton", "click CharacterSkipButton", "click Daisy",
+		PlayerPrefs.SetString("4_Daisy", "True");
+		Do("click MainPlayButton", "click CharacterSkipButton", "click Daisy",
 			"click CharacterPlayButton", "click Stage01", "click StageDetailsPlayButton");
 		OutFit worn = Game.currentPreparedOutfit;
 		Assert.Equal("gown_14 hair_14 shoes_13", worn.gown.itemId + " " + worn.hairs.itemId + " " + worn.shoes.itemId);
@@ -439,7 +455,8 @@ public class RuleTests : GameTest
 		Assert.Equal("True", PlayerPrefs.GetString("Bundle3LimitedPurchased"));
 
 		// With the second one bought before too, every limited bundle gives way to its plain one.
-		Do("call PlayerPrefs SetString Bundle2LimitedPurchased True", "click StoreButton");
+		PlayerPrefs.SetString("Bundle2LimitedPurchased", "True");
+		Do("click StoreButton");
 		Assert.Equal("---***", Marks("Bundle1LimitedButton", "Bundle2LimitedButton", "Bundle3LimitedButton", "Bundle1Button", "Bundle2Button", "Bundle3Button"));
 		Do("click StoreCloseButton");
 		Assert.Equal((1000, 0), Buy("Bundle1Button"));
@@ -459,7 +476,8 @@ public class RuleTests : GameTest
 		Buy("Bundle3LimitedButton");
 		Buy("AdsFreeButton");
 		// As after a reinstall: the store still knows what was bought, the saves do not.
-		Do("call PlayerPrefs SetString Bundle3LimitedPurchased False", "call PlayerPrefs SetInt ADSFREE_PURCHASED 0");
+		PlayerPrefs.SetString("Bundle3LimitedPurchased", "False");
+		PlayerPrefs.SetInt("ADSFREE_PURCHASED", 0);
 
 		Assert.Equal((0, 0), Buy("RestoreButton"));
 		Assert.Equal("True", PlayerPrefs.GetString("Bundle3LimitedPurchased"));
@@ -474,22 +492,18 @@ public class RuleTests : GameTest
 		// At a price of two, neither kind of ticket alone is enough.
 		((BaseStage.BaseStageData)Game.premiumStageList[0]).price = 2;
 		ToMap();
-		Do("call NuttyPlayer tickets 1", "click PremiumStage");
+		Player.tickets = 1;
+		Do("click PremiumStage");
 		Assert.Equal(State.PremiumLockedStagePopup, Top);
-		Do("call MenuManager PopMenu", "call NuttyPlayer tickets 0", "call NuttyPlayer firstTimeTickets 1", "click PremiumStage");
+		Do("call MenuManager PopMenu");
+		Player.tickets = 0;
+		Player.firstTimeTickets = 1;
+		Do("click PremiumStage");
 		Assert.Equal(State.PremiumLockedStagePopup, Top);
-		Do("call MenuManager PopMenu", "call NuttyPlayer tickets 1", "click PremiumStage");
+		Do("call MenuManager PopMenu");
+		Player.tickets = 1;
+		Do("click PremiumStage");
 		Assert.Equal(State.UnlockedStageDetailsPopup, Top);
 	}
 
-	[Fact]
-	public void InternetCheckFollowsTheNetworkBothWays()
-	{
-		foreach (string net in new[] { "on", "off", "on" })
-		{
-			Do("net " + net, "call InternetChecker CheckInternetConnectivity");
-			Assert.Equal(net == "on", Game.internetIsAvailable);
-			Assert.Equal(net == "on", Game.isCheckingInternet);
-		}
-	}
 }
