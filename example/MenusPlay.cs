@@ -368,9 +368,6 @@ public static class MenusPlay
 		UISprite progress = Sprite("ProgressBar", go, "progress_fill");
 		progress.fillAmount = 0f;
 		menu.progressBar = progress.gameObject;
-		TweenFill fill = Tween<TweenFill>(menu.progressBar, 0.3f);
-		fill.from = 0f;
-		fill.to = 0f;
 		menu.pgBarStarPoints = new float[] { 0.3f, 0.6f, 0.9f };
 		menu.progressBarStars = new GameObject[3];
 		menu.starParticle = new GameObject[3];

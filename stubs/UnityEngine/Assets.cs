@@ -101,11 +101,11 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         [SerializeField] RuntimeAnimatorController m_Controller;
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
         public RuntimeAnimatorController runtimeAnimatorController { get { return m_Controller; } set { m_Controller = value; } }
 
-        public void SetBool(string name, bool value) { bools[name] = value; }
+        // No animation runs here, so nothing reads the parameter back.
+        public void SetBool(string name, bool value) { }
     }
 
     public class Collider : Component
