@@ -398,8 +398,12 @@ public static class MenusPlay
 			controller.indexForTray = i;
 			controller.pos = tray.transform.localPosition;
 			controller.plusOneImage = Sprite("PlusOne" + n, tray, "plus_one", false).gameObject;
-			controller.plusOneImage.AddComponent<TweenPosition>().to = new Vector3(0f, 80f, 0f);
-			controller.plusOneImage.AddComponent<TweenAlpha>().to = 0f;
+			TweenPosition rise = controller.plusOneImage.AddComponent<TweenPosition>();
+			rise.to = new Vector3(0f, 80f, 0f);
+			rise.enabled = false;
+			TweenAlpha fade = controller.plusOneImage.AddComponent<TweenAlpha>();
+			fade.to = 0f;
+			fade.enabled = false;
 			controller.plusOneImage.AddComponent<MyDestroyObject>().delay = 1f;
 			menu.trayCupcakes1[i] = tray;
 			menu.trayCupcakes2[i] = Sprite("Tray" + n + "Slot2", tray, "tray_cupcake", false).gameObject;

@@ -66,7 +66,7 @@ public class BaseCategory : MonoBehaviour {
     }
     public virtual void ApplyUIChanges()
     {
-        lockObject.SetActive(false);
+        if (lockObject != null) lockObject.SetActive(false);
         starObject.SetActive(false);
         infoObject.SetActive(false);
 

@@ -39,6 +39,7 @@ public class BaseCharacter : MonoBehaviour {
             objToClone.id = this.id;
             objToClone.name = this.name;
             objToClone.gridImageId = this.gridImageId;
+            objToClone.gridLockedImageId = this.gridLockedImageId;
             objToClone.isLocked = this.isLocked;
             objToClone.rank = this.rank;
             objToClone.currencyType = this.currencyType;

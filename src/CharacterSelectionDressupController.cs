@@ -8,7 +8,12 @@ public class CharacterSelectionDressupController : DressupController {
 		if (outfit.gown == null) {
 			ChangeShirt (outfit.shirt);
 			ChangePants (outfit.pants);
-			ChangeSkirt (outfit.skirt);
+			if (outfit.pants == null) {
+				ChangeSkirt (outfit.skirt);
+			}
+			if (outfit.swimsuit != null) {
+				ChangeSwimsuit (outfit.swimsuit);
+			}
 		}
 		ChangeShoes (outfit.shoes);
 		ChangeHairs (outfit.hairs);

@@ -212,7 +212,7 @@ public class CharacterSelectionPanel : BaseMenu
 		playerBadge.GetComponent<TweenAlpha>().PlayForward();
 		if(GameManager.Instance.player.xp == 0)
 		{
-			RotateRays(GameManager.Instance.player.xp,true);
+			RotateRays(1,true);
 		}
 		
 		else
@@ -220,7 +220,8 @@ public class CharacterSelectionPanel : BaseMenu
 			// Rays on the previous rank's badge are hidden while the current badge is coloured.
 			RotateRays(GameManager.Instance.player.xp-1,false);
 		}
-		ColorBadge(GameManager.Instance.player.xp);
+		// There is no rank-0 badge, so xp 0 colours badge 1.
+		ColorBadge(GameManager.Instance.player.xp == 0 ? 1 : GameManager.Instance.player.xp);
 		
 	}
 

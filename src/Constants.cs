@@ -10,7 +10,7 @@ public class Constants {
 	public static string  GA_CATEGORY_TYPE_GAMEPLAY  = "Gameplay";
 	public static string  GA_CATEGORY_TYPE_FEEDBACK  = "Feedback";
 	public static string  GA_CATEGORY_TYPE_LEVELP_ROGRESSION  = "Level Progression";
-	public static string  GA_CATEGORY_TYPE_CHARACTER  = "Level Progression";
+	public static string  GA_CATEGORY_TYPE_CHARACTER  = "Character";
 	public static string  GA_CATEGORY_TYPE_HUD  = "Hud Elements";
 	public static string  GA_CATEGORY_TYPE_GAMEPLAY_CLOSET = "Gameplay Closet";
 	public static string  GA_CATEGORY_TYPE_ENGAGEMENT = "Engagement";

@@ -52,7 +52,7 @@ public class CurrencyController
 	}
 	int ConvertJewelsToCoins(int jewels)
 	{
-		int coins=jewels/3;//suppose
+		int coins=jewels*3;//suppose
 		return coins;
 	}
 }

@@ -80,6 +80,7 @@ public class DressupController : MonoBehaviour
             !GameManager.Instance.selectedStageData.stageId.Contains("PremiumStage"))
         {
             float stageProgress = this.stageRequirementsCheck.CheckStageRequirements(this.currentOutfit.currentWearCategories);
+            HudController.Instance.UpdateStageProgress(stageProgress);
         }
     }
 
@@ -99,13 +100,14 @@ public class DressupController : MonoBehaviour
 
     public virtual void WearOutFit( OutFit outfit ) {
 
-        // Gown || ShirtAndJeans || SkirtsWithCropTop  (An outfit can have only either one being an actual article of clothing)
+        // Gown || ShirtAndJeans || SkirtsWithCropTop || Swimsuit  (An outfit can have only either one being an actual article of clothing)
         if (outfit.gown != null) {
             this.ChangeGown(outfit.gown);
         } else if (outfit.gown == null) {
             this.ChangeShirt(outfit.shirt);
             this.ChangePants(outfit.pants);
-            this.ChangeSkirt(outfit.skirt);
+            if (outfit.pants == null) { this.ChangeSkirt(outfit.skirt); }
+            if (outfit.swimsuit != null) { this.ChangeSwimsuit(outfit.swimsuit); }
         }
 
         this.ChangeShoes(outfit.shoes);

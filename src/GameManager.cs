@@ -221,6 +221,7 @@ public class GameManager : MonoBehaviour {
         if (GameObject.FindGameObjectsWithTag("GameManager").Length > 1)
         {
             Destroy(gameObject);
+            return;
         }
         else
         {
@@ -319,7 +320,7 @@ public class GameManager : MonoBehaviour {
     }
     int ConvertJewelsToCoins(int jewels)
     {
-        int coins = jewels/ 3;
+        int coins = jewels* 3;
         return coins;
     }
     #endregion

@@ -33,8 +33,8 @@ public class MiniGamecontroller : MonoBehaviour
             plusOneClone = NGUITools.AddChild(plusOneImage.transform.parent.gameObject, plusOneImage);
             plusOneClone.GetComponent<TweenPosition>().from = col.transform.localPosition;
             plusOneClone.SetActive(true);
-            plusOneImage.GetComponent<TweenPosition>().PlayForward();
-            plusOneImage.GetComponent<TweenAlpha>().PlayForward();
+            plusOneClone.GetComponent<TweenPosition>().PlayForward();
+            plusOneClone.GetComponent<TweenAlpha>().PlayForward();
 
             GameManager.Instance.cupcakesCollectCount[indexForTray] += 1;
 

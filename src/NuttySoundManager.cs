@@ -148,8 +148,8 @@ public class NuttySoundManager : MonoBehaviour
 				audioSourcesOneShot[i]=curAudioSource;
 			}
 		}
-		SoundEnabled = noSound;
-		MusicEnabled = noMusic;
+		SoundEnabled = !noSound;
+		MusicEnabled = !noMusic;
 		toLoad.Clear();
 		paused.Clear ();
 	}
@@ -492,12 +492,13 @@ public class NuttySoundManager : MonoBehaviour
 	{
 		float i=0;
 		float step = 1.0f/duration;
+		float volume = source.volume;
 
 		while(i<1f)
 		{
 			i += step * Time.deltaTime;
-			// Fades from 1 whatever the current volume is.
-			source.volume = Mathf.Lerp(1, 0f, i);
+			// Fades from the volume the source had when the fade began.
+			source.volume = Mathf.Lerp(volume, 0f, i);
 			yield return false;
 		}
 		source.Stop ();
@@ -797,7 +798,7 @@ public class NuttySoundManager : MonoBehaviour
 		for (int i = 0; i < audioSourcesOneShot.Length; i++) {
 			AudioSource audio =audioSourcesOneShot[i];
 			if (isEnabled) {
-				audio.Play ();
+				audio.UnPause ();
 			} else {
 				audio.Pause ();
 			}
@@ -836,12 +837,12 @@ public class NuttySoundManager : MonoBehaviour
 	{
 		
 		AudioSource music=getAudioSource (clipState,true);
-		if (music==null) {
+		if (music==null || music.tag.Equals("Half")) {
 			return;
 		}
 		music.tag="Half";
 		// Divides by 3 despite the name. The tag records this so FadeOutAllPreviousBGMS can
-		// multiply it back.
+		// multiply it back, and so a second popup does not lower it again.
 		music.volume=music.volume/3;
 		// Stops every fade on this component, so a running fade-in cannot overwrite the lowered
 		// volume. A fade-out stopped here never reaches its Stop.

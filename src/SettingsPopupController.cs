@@ -51,7 +51,7 @@ public class SettingsPopupController : BaseMenu {
 	void Start()
 	{
 		sound . value = NuttySoundManager.Instance.SoundEnabled;
-		if (AudioListener.volume > 0) 
+		if (NuttySoundManager.Instance.SoundEnabled) 
 		{
 			soundOn.SetActive (true);
 			soundOff.SetActive (false);
@@ -61,7 +61,7 @@ public class SettingsPopupController : BaseMenu {
 			soundOff.SetActive (true);
 		}
 		music . value = NuttySoundManager.Instance.MusicEnabled;
-		if (AudioListener.volume > 0) 
+		if (NuttySoundManager.Instance.MusicEnabled) 
 		{
 			musicOn.SetActive (true);
 			musicOff.SetActive (false);
@@ -117,7 +117,7 @@ public class SettingsPopupController : BaseMenu {
 		NuttySoundManager.Instance.MusicEnabled = false;
 		Debug.Log ("val");
 
-		AudioListener.volume = 0;
+		AudioListener.volume = NuttySoundManager.Instance.SoundEnabled ? NuttySoundManager.Instance.GlobalVolume : 0;
 
 		if (!NuttySoundManager.Instance.MusicEnabled) 
 		{
@@ -138,7 +138,7 @@ public class SettingsPopupController : BaseMenu {
 		NuttySoundManager.Instance.MusicEnabled = true;
 		Debug.Log ("val");
 
-		AudioListener.volume = 1;
+		AudioListener.volume = NuttySoundManager.Instance.SoundEnabled ? NuttySoundManager.Instance.GlobalVolume : 0;
 
 		if (!NuttySoundManager.Instance.MusicEnabled) 
 		{

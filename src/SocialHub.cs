@@ -122,17 +122,17 @@ public class SocialHub : MonoBehaviour
             Color32 col = new Color32(90, 255, 166, 255);
             friendTexture.color = col;
         }
-        // The suffix comes from the last digit only: 21 gives "21st", 22 gives "22nd", 4 gives
-        // "4th".
-        if (index.ToString().EndsWith("1"))
+        // The suffix comes from the last digit: 21 gives "21st", 22 gives "22nd", 4 gives "4th";
+        // 11, 12 and 13 give "th".
+        if (index.ToString().EndsWith("1") && !index.ToString().EndsWith("11"))
         {
             indexLabel.text = index.ToString() + "st";
         }
-        else if (index.ToString().EndsWith("2"))
+        else if (index.ToString().EndsWith("2") && !index.ToString().EndsWith("12"))
         {
             indexLabel.text = index.ToString() + "nd";
         }
-        else if (index.ToString().EndsWith("3"))
+        else if (index.ToString().EndsWith("3") && !index.ToString().EndsWith("13"))
         {
             indexLabel.text = index.ToString() + "rd";
         }

@@ -75,7 +75,7 @@ public class SoundManager : MonoBehaviour
 		mainMenuBGMAudioSource.clip = bgmClips [0];
 		mainMenuBGMAudioSource.volume = 0.5f;
 		mainMenuBGMAudioSource.loop = true;
-		if (!mainMenuBGMAudioSource.isPlaying){
+		if (isSoundEnabled && !mainMenuBGMAudioSource.isPlaying){
 			mainMenuBGMAudioSource.Play ();
 		}
 	}

@@ -224,7 +224,7 @@ public class StageController : BaseMenu
 			oldDate = DateTime.FromBinary(temp); 
 			System.TimeSpan difference = currentDate.Subtract(oldDate);
 			UpdateLabel(difference);
-			CheckDiference(StartLocalTime.Elapsed);
+			CheckDiference(difference);
 		}
 
 		if (PlayerPrefs.GetString ("IsTicket") == "False") {
@@ -255,7 +255,7 @@ public class StageController : BaseMenu
 		int days = PlayerPrefs.GetInt ("sysDayCount");
 		int timeMultiplier =  1;
 		int totalTime = timeMultiplier + timeMultiplier * (days) * 4;
-		System.TimeSpan total = System.TimeSpan.FromHours (totalTime);
+		System.TimeSpan total = System.TimeSpan.FromHours (Math.Min (totalTime, 24));
 		System.TimeSpan countdown = total - oldDifference;
 		
 		if (countdown.Ticks > 0) {

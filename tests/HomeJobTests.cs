@@ -67,12 +67,16 @@ public class HomeJobTests : GameTest
 	[Fact]
 	public void Job03_SettingsSwitchSoundAndMusicKeepVolumeRateAndOpenSocialHub()
 	{
-		Do("click MainSettingsButton", "click SoundOnButton");
+		Do("click MainSettingsButton", "wait 3", "click SoundOnButton");
 		Assert.Equal(State.SettingsPopup, Top);
 		Assert.Equal(0f, AudioListener.volume);
 		Assert.NotNull(Active("SoundOffButton"));
-		Do("click SoundOffButton", "click MusicOnButton");
-		Assert.Equal(0f, AudioListener.volume);
+		// Sound back on plays the switch's click, not the popup's sounds that had ended; music off
+		// leaves the sound effects audible.
+		Do("click SoundOffButton");
+		Assert.Single(Array.FindAll(NuttySoundManager.Instance.audioSourcesOneShot, s => s.isPlaying));
+		Do("click MusicOnButton");
+		Assert.Equal(1f, AudioListener.volume);
 		Assert.NotNull(Active("MusicOffButton"));
 		Assert.Null(Source("BGM_MENU"));
 		Do("click MusicOffButton");
@@ -114,6 +118,14 @@ public class HomeJobTests : GameTest
 		Assert.Equal(200f, Character("Bella").transform.localPosition.x);
 		Assert.Equal("gems", Character("Bella").currencyIcon.spriteName);
 		Assert.Equal("Stat Badges/Colored/1", Active("Badge1").GetComponent<UITexture>().mainTexture.name);
+		// Without a rank, the end of the badge flow lights badge 1: there is no badge 0.
+		PlayerPrefs.SetInt("STARS_Stage01", 0);
+		Do("call CharacterSelectionPanel EndCompleteFlowTween");
+		Assert.Equal(0, Player.xp);
+		CharacterSelectionPanel panel = Shown<CharacterSelectionPanel>();
+		Assert.True(panel.badgesGrid.transform.Find("Badge1/Badge1Glow/Badge1Rays").gameObject.activeSelf);
+		Assert.False(panel.badgesGrid.transform.Find("Badge0/Badge0Glow/Badge0Rays").gameObject.activeSelf);
+		Assert.Equal("Stat Badges/greyed/0", Active("Badge0").GetComponent<UITexture>().mainTexture.name);
 
 		Do("click PreviousCharacterButton");
 		Assert.Equal("Daisy", name.text);
@@ -237,6 +249,9 @@ public class HomeJobTests : GameTest
 		Do("wait 1", "click MainSettingsButton");
 		Assert.Equal(1f / 3f, Source("BGM_MENU").volume, 3);
 		Assert.NotNull(Source("Popup_Setting"));
+		// A popup opened from a popup does not lower the music again.
+		Do("click SettingsLoginButton", "wait 1", "click SocialCloseButton", "wait 1");
+		Assert.Equal(1f / 3f, Source("BGM_MENU").volume, 3);
 		Do("click SettingsCloseButton", "wait 1");
 		Assert.Equal(1f, Source("BGM_MENU").volume, 3);
 		Do("click MainPlayButton", "wait 1");
@@ -254,15 +269,20 @@ public class HomeJobTests : GameTest
 			"call NuttySoundManager PlaySoundFadeIn BGM_KITCHEN 0.5", "wait 1");
 		Assert.Null(Source("BGM_CHARACTER_SELECTION"));
 		Assert.Equal(1f, Source("BGM_KITCHEN").volume, 3);
+
+		// Rebuilding the sound lists with sound and music not switched off keeps both on.
+		sound.updateSounds = true;
+		Do("wait 0.1");
+		Assert.True(sound.SoundEnabled && sound.MusicEnabled);
 	}
 
 	[Fact]
 	public void Job26_SoundManagerStartsMutedPlaysClipsAndMutes()
 	{
 		SoundManager sounds = SoundManager.Instance;
-		Do("call SoundManager PlaySFXClip Tap false");
+		Do("call SoundManager PlaySFXClip Tap false", "call SoundManager PlayMainMenuBGMClip");
 		Assert.False(sounds.isSoundEnabled);
-		Assert.False(sounds.sfxAudioSource.isPlaying);
+		Assert.False(sounds.sfxAudioSource.isPlaying || sounds.mainMenuBGMAudioSource.isPlaying);
 
 		Do("call SoundManager ResumeAllSounds", "call SoundManager PlayMainMenuBGMClip",
 			"call SoundManager PlaySFXClip Congratulations false", "call SoundManager PlayStarPopClip StarPop false");

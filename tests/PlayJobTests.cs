@@ -196,6 +196,12 @@ public class PlayJobTests : GameTest
 		Assert.False(categories.Find("Shirts/CategoryLock").gameObject.activeSelf);
 		Assert.True(categories.Find("Bags/CategoryStar").gameObject.activeSelf);
 		Assert.False(categories.Find("Shirts/CategoryStar").gameObject.activeSelf);
+		// A category without a lock object still shows its thumbnail.
+		BaseCategory shirts = categories.Find("Shirts").GetComponent<BaseCategory>();
+		shirts.lockObject = null;
+		shirts.categorySprite.spriteName = "";
+		shirts.ApplyUIChanges();
+		Assert.Equal(shirts.categoryData.gridImageId, shirts.categorySprite.spriteName);
 	}
 
 	[Fact]
@@ -250,6 +256,16 @@ public class PlayJobTests : GameTest
 		string[] compliments = Enumerable.Range(36, 11).Select(i => ((ClipState)i).ToString()).ToArray();
 		Assert.Contains(Engine.SceneObjects.SelectMany(go => go.GetComponents<AudioSource>()),
 			s => s.isPlaying && s.clip != null && compliments.Contains(s.clip.name));
+
+		// A whole outfit put on keeps its pants, and one with a swimsuit shows the swimsuit.
+		DressupController character = Active("WardrobeCharacter").GetComponent<DressupController>();
+		character.WearOutFit(character.currentOutfit);
+		Assert.Equal("Dresses/Pants/MeshImages/pants_01_01", Worn("WardrobeCharacter", "PantsMesh"));
+		OutFit swim = new OutFit();
+		swim.ChangeSwimSuit((BaseItem.BaseData)Game.swimsuitsList[0]);
+		character.WearOutFit(swim);
+		Assert.Equal("Dresses/SwimSuits/MeshImages/swimsuit_01_01", Worn("WardrobeCharacter", "SwimsuitMesh"));
+		Assert.Null(Worn("WardrobeCharacter", "ShirtMesh0"));
 	}
 
 	[Fact]
@@ -431,6 +447,10 @@ public class PlayJobTests : GameTest
 		Assert.Equal(0f, Active("ProgressBar").GetComponent<UISprite>().fillAmount);
 
 		Serve();
+		// The "+1" copy rises and fades; the hidden original stays as it was.
+		GameObject plusOne = Engine.SceneObjects.First(go => go.name.StartsWith("PlusOne") && go.name.EndsWith("(Clone)"));
+		Assert.True(plusOne.GetComponent<TweenPosition>().enabled && plusOne.GetComponent<TweenAlpha>().enabled);
+		Assert.DoesNotContain(Engine.SceneObjects, go => go.name.StartsWith("PlusOne") && !go.name.EndsWith("(Clone)") && go.GetComponent<TweenPosition>().enabled);
 		Do("wait 2");
 		Assert.Equal("1", Text("ScoreLabel"));
 		Assert.Equal(1f / 15f, Active("ProgressBar").GetComponent<UISprite>().fillAmount, 4);

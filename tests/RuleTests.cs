@@ -323,6 +323,11 @@ public class RuleTests : GameTest
 		Assert.Equal(2, Player.tickets);
 		Assert.Equal(7, PlayerPrefs.GetInt("sysDayCount"));
 		Assert.Contains("milliSeconds=86400000", printed);
+
+		// The map left open when the day passes gives the ticket too.
+		PlayerPrefs.SetString("sysString", Ago(24.02));
+		Do("wait 0.1");
+		Assert.Equal(3, Player.tickets);
 	}
 
 	[Fact]

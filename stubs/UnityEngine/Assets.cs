@@ -210,6 +210,12 @@ namespace UnityEngine
             paused = true;
         }
 
+        /// <summary>Resumes a paused source; one that is not paused is left as it is.</summary>
+        public void UnPause()
+        {
+            if (paused) Play();
+        }
+
         public void Stop()
         {
             playing = false;
