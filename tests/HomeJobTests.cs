@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 using State = GameManager.GameState;
 
-// Jobs 1-5 and 21-29 of JOBS.md (the home screens, the store, the social hub, sounds, the helpers
-// and saved progress), driven as the example's user drives them.
+// The home screens, the store, the social hub, sounds, the helpers and saved progress, driven as
+// the example's user drives them.
 public class HomeJobTests : GameTest
 {
 	// The scene's audio source playing the clip of that name, or null.
@@ -37,7 +37,7 @@ public class HomeJobTests : GameTest
 	}
 
 	[Fact]
-	public void Job01_StartLoadsCatalogueAndShowsMainMenuWithMusicAndHud()
+	public void StartLoadsCatalogueAndShowsMainMenuWithMusicAndHud()
 	{
 		Assert.Equal(State.MainMenu, Top);
 		Assert.NotNull(Active("MainPlayButton"));
@@ -51,7 +51,7 @@ public class HomeJobTests : GameTest
 	}
 
 	[Fact]
-	public void Job02_QuitPopupGoesBackRatesAndQuits()
+	public void QuitPopupGoesBackRatesAndQuits()
 	{
 		Do("click MainQuitButton");
 		Assert.Equal(State.QuitGamePopup, Top);
@@ -65,7 +65,7 @@ public class HomeJobTests : GameTest
 	}
 
 	[Fact]
-	public void Job03_SettingsSwitchSoundAndMusicKeepVolumeRateAndOpenSocialHub()
+	public void SettingsSwitchSoundAndMusicKeepVolumeRateAndOpenSocialHub()
 	{
 		Do("click MainSettingsButton", "wait 3", "click SoundOnButton");
 		Assert.Equal(State.SettingsPopup, Top);
@@ -104,7 +104,7 @@ public class HomeJobTests : GameTest
 	}
 
 	[Fact]
-	public void Job04_CharacterSelectionListsDressesWrapsPlaysStoryAndShowsRank()
+	public void CharacterSelectionListsDressesWrapsPlaysStoryAndShowsRank()
 	{
 		PlayerPrefs.SetInt("STARS_Stage01", 3);
 		Do("click MainPlayButton", "wait 1");
@@ -142,7 +142,7 @@ public class HomeJobTests : GameTest
 	}
 
 	[Fact]
-	public void Job05_LockedCharacterWithoutGemsShowsNotEnoughPopupThenStore()
+	public void LockedCharacterWithoutGemsShowsNotEnoughPopupThenStore()
 	{
 		Do("click MainPlayButton", "click CharacterSkipButton", "click Bella", "click CharacterPlayButton");
 		Assert.Equal(State.CharacterPurchasePopup, Top);
@@ -155,7 +155,7 @@ public class HomeJobTests : GameTest
 	}
 
 	[Fact]
-	public void Job05_LockedCharacterIsBoughtWithGemsSavedAndPlaysToTheMap()
+	public void LockedCharacterIsBoughtWithGemsSavedAndPlaysToTheMap()
 	{
 		Player.jewels = 50;
 		Do("click MainPlayButton", "click CharacterSkipButton", "click Bella", "click CharacterPlayButton",
@@ -169,7 +169,7 @@ public class HomeJobTests : GameTest
 	}
 
 	[Fact]
-	public void Job21_StoreGrantsOnlyWhatBillingPaidAndShowsLimitedBundlesAsSaved()
+	public void StoreGrantsOnlyWhatBillingPaidAndShowsLimitedBundlesAsSaved()
 	{
 		Do("click MainPlayButton", "click StoreButton");
 		Assert.Equal(State.Store, Top);
@@ -193,7 +193,7 @@ public class HomeJobTests : GameTest
 	}
 
 	[Fact]
-	public void Job22_SocialHubClicksChecksInternetGrantsTicketsAndShowsCoinsEarnedOnce()
+	public void SocialHubClicksChecksInternetGrantsTicketsAndShowsCoinsEarnedOnce()
 	{
 		Do("click MainSettingsButton", "click SettingsLoginButton");
 		Assert.Equal(State.SocialHub, Top);
@@ -223,7 +223,7 @@ public class HomeJobTests : GameTest
 	}
 
 	[Fact]
-	public void Job23_CloudCallsReachTheCloudWithInstallationAndParameters()
+	public void CloudCallsReachTheCloudWithInstallationAndParameters()
 	{
 		string output = Do("call CloudAPI schedulePush 7200000 2", "call CloudAPI setInActiveSession 1");
 		string id = ParseInstallation.CurrentInstallation.InstallationId.ToString();
@@ -232,7 +232,7 @@ public class HomeJobTests : GameTest
 	}
 
 	[Fact]
-	public void Job24_SceneSwitchLoadsTheLevelAndChangesTheState()
+	public void SceneSwitchLoadsTheLevelAndChangesTheState()
 	{
 		Do("call NavigationManager SwitchSceneAndState Wardrobe MiniGame", "wait 1");
 		Assert.Equal("Wardrobe", Engine.LoadedLevel);
@@ -243,7 +243,7 @@ public class HomeJobTests : GameTest
 	}
 
 	[Fact]
-	public void Job25_MusicFollowsScreensPopupsLowerItAndSoundCallsWork()
+	public void MusicFollowsScreensPopupsLowerItAndSoundCallsWork()
 	{
 		NuttySoundManager sound = NuttySoundManager.Instance;
 		Do("wait 1", "click MainSettingsButton");
@@ -277,7 +277,7 @@ public class HomeJobTests : GameTest
 	}
 
 	[Fact]
-	public void Job26_SoundManagerStartsMutedPlaysClipsAndMutes()
+	public void SoundManagerStartsMutedPlaysClipsAndMutes()
 	{
 		SoundManager sounds = SoundManager.Instance;
 		Do("call SoundManager PlaySFXClip Tap false", "call SoundManager PlayMainMenuBGMClip");
@@ -312,7 +312,7 @@ public class HomeJobTests : GameTest
 	}
 
 	[Fact]
-	public void Job27_TextHelpersSpaceAndCapitaliseAndSortersOrderAsNamed()
+	public void TextHelpersSpaceAndCapitaliseAndSortersOrderAsNamed()
 	{
 		SocialHub hub = Game.socialhub;
 		Assert.Equal(new[] { "Friends List", "HTML Page", "Level 2", "Friends List" }, new[] { hub.GetTabName("FriendsList"),
@@ -324,7 +324,7 @@ public class HomeJobTests : GameTest
 	}
 
 	[Fact]
-	public void Job28_PauseStopsGameTimeAndTheBookIsShownAndRemoved()
+	public void PauseStopsGameTimeAndTheBookIsShownAndRemoved()
 	{
 		Do("call GameManager PauseGame", "click MainSettingsButton", "click SettingsCloseButton", "wait 1");
 		Assert.True(Game.isPaused);
@@ -342,7 +342,7 @@ public class HomeJobTests : GameTest
 	}
 
 	[Fact]
-	public void Job29_CoinsUnlocksAndStarsComeBackAfterQuitAndRestart()
+	public void CoinsUnlocksAndStarsComeBackAfterQuitAndRestart()
 	{
 		string path = Path.Combine(Path.GetTempPath(), "home-job-prefs-" + Guid.NewGuid().ToString("N") + ".txt");
 		try

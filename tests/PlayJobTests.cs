@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 using State = GameManager.GameState;
 
-// Jobs 6 to 20 of JOBS.md: the map, the stage popups, the wardrobe, the runway shows and the
-// bakery, each driven from a fresh start by the commands a player types in the example.
+// The map, the stage popups, the wardrobe, the runway shows and the bakery, each driven from a
+// fresh start by the commands a player types in the example.
 public class PlayJobTests : GameTest
 {
 	// The map: play on the main menu, skip the story, play with the first character.
