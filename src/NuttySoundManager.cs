@@ -130,8 +130,7 @@ public class NuttySoundManager : MonoBehaviour
 			audioSourcesLoop=new AudioSource[listLoop.Count];
 			for (int i = 0; i < listLoop.Count; i++)
 			{
-				AudioSource curAudioSource = gameObject.AddComponent<AudioSource>();
-				audioSourcesLoop[i]=curAudioSource;
+				audioSourcesLoop[i]=gameObject.AddComponent<AudioSource>();
 			}
 		}
 
@@ -144,8 +143,7 @@ public class NuttySoundManager : MonoBehaviour
 			audioSourcesOneShot=new AudioSource[MAX_SOUND_ONESHOT];
 			for (int i = 0; i < MAX_SOUND_ONESHOT; i++)
 			{
-				AudioSource curAudioSource = gameObject.AddComponent<AudioSource>();
-				audioSourcesOneShot[i]=curAudioSource;
+				audioSourcesOneShot[i]=gameObject.AddComponent<AudioSource>();
 			}
 		}
 		SoundEnabled = !noSound;
@@ -270,11 +268,7 @@ public class NuttySoundManager : MonoBehaviour
 		playSound (currentSound.clip, currentSound.volume, currentSound.loop);
 		// Returns the first source holding this clip, which is not necessarily the one just
 		// started if several hold it.
-		AudioSource source=getAudioSource(clipState);
-		if (source==null) {
-			return null;
-		}
-		return source;
+		return getAudioSource(clipState);
 	}
 
 	public void PlaySoundDelay(ClipState clipState,float delay) {
@@ -357,19 +351,19 @@ public class NuttySoundManager : MonoBehaviour
 	/// over.
 	/// </summary>
 	private void playSound(AudioClip clip,float volume=1f,bool loop=false,float delay=0f) {
-		AudioSource sourceC=null;
+		AudioSource source=null;
 		int i = 0;
 		if(loop)
 		{
 			do {
 				if (!audioSourcesLoop [i].isPlaying) {
-					sourceC = audioSourcesLoop [i];
+					source = audioSourcesLoop [i];
 				} else {
 					i++;	
 				}
-			} while (sourceC == null && i < audioSourcesLoop.Length);
+			} while (source == null && i < audioSourcesLoop.Length);
 			if (i >= audioSourcesLoop.Length) {
-				sourceC=audioSourcesLoop[UnityEngine.Random.Range(0,audioSourcesLoop.Length)];
+				source=audioSourcesLoop[UnityEngine.Random.Range(0,audioSourcesLoop.Length)];
 			}
 		}
 		else
@@ -379,37 +373,37 @@ public class NuttySoundManager : MonoBehaviour
 					break;
 				}
 				if (!audioSourcesOneShot [i].isPlaying) {
-					sourceC = audioSourcesOneShot [i];
+					source = audioSourcesOneShot [i];
 				} else {
 					i++;
 				}
-			} while (sourceC == null && i < audioSourcesOneShot.Length);
+			} while (source == null && i < audioSourcesOneShot.Length);
 			if (i >= audioSourcesOneShot.Length) {
-				sourceC=audioSourcesOneShot[UnityEngine.Random.Range(0,audioSourcesOneShot.Length)];
+				source=audioSourcesOneShot[UnityEngine.Random.Range(0,audioSourcesOneShot.Length)];
 			}
 		}
-		if (sourceC == null) {
+		if (source == null) {
 			return;
 		}
-		sourceC.clip = clip;
-		sourceC.volume =volume;
+		source.clip = clip;
+		source.volume =volume;
 		if(loop)
 		{
 			// With the setting off the clip still starts, at volume 0, so the source reports
 			// isPlaying like an audible one.
 			if(!MusicEnabled)
 			{
-				sourceC.volume=0;
+				source.volume=0;
 			}
 		} else if(!SoundEnabled)
 		{
-			sourceC.volume=0;
+			source.volume=0;
 		}
 
-		sourceC.loop = loop;
-		sourceC.PlayDelayed(delay);
+		source.loop = loop;
+		source.PlayDelayed(delay);
 		// Pools are reused, so pan is reset on every play.
-		sourceC.panStereo = 0f;
+		source.panStereo = 0f;
 
 
 	}
@@ -739,8 +733,8 @@ public class NuttySoundManager : MonoBehaviour
 		if (isMusicPlaying (ClipState.BGM_DRESSUP_SCENE)) {
 			AudioSource source = getAudioSource (ClipState.BGM_DRESSUP_SCENE);
 			source.volume = source.volume / 2;
-			AudioSource source1 = getAudioSource (clipState);
-			Invoke ("ResetSoundWardobeBG", source1.clip.length);
+			AudioSource clipSource = getAudioSource (clipState);
+			Invoke ("ResetSoundWardobeBG", clipSource.clip.length);
 		}
 	}
 	public void ResetSoundWardobeBG()
