@@ -62,8 +62,7 @@ public class SocialHub : MonoBehaviour
     {
         currentDate = DateTime.Now;
 
-        long temp = Convert.ToInt64(PlayerPrefs.GetString("socialTime"));
-        oldDate = DateTime.FromBinary(temp);
+        oldDate = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("socialTime")));
 
         TimeSpan difference = currentDate.Subtract(oldDate);
 
@@ -169,7 +168,7 @@ public class SocialHub : MonoBehaviour
 
     private void ApplyUIChanges(GameObject obj)
     {
-        string gameiObj = obj.name;
+        string objName = obj.name;
     }
 
     /// <summary>
@@ -183,11 +182,7 @@ public class SocialHub : MonoBehaviour
                  (?<=[^A-Z])(?=[A-Z]) |
                  (?<=[A-Za-z])(?=[^A-Za-z])",
         RegexOptions.IgnorePatternWhitespace);
-        string v = name;
-        string result = "Dummy";
-        result = rx.Replace(v, " ");
-
-        return result;
+        return rx.Replace(name, " ");
     }
 
     /// <summary>
@@ -216,7 +211,6 @@ public class SocialHub : MonoBehaviour
 
     void removePreviousFriendsInWindows()
     {
-        GameObject temp = null;
     }
 
     void removePreviousRequestsInInbox()

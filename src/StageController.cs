@@ -220,8 +220,7 @@ public class StageController : BaseMenu
 		if(Singleton<MenuManager>.Instance.NavigationStackPeek() == GameManager.GameState.StageSelection)
 		{
 			currentDate = System.DateTime.Now;
-			long temp = Convert.ToInt64(PlayerPrefs.GetString("sysString"));
-			oldDate = DateTime.FromBinary(temp); 
+			oldDate = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("sysString"))); 
 			System.TimeSpan difference = currentDate.Subtract(oldDate);
 			UpdateLabel(difference);
 			CheckDiference(difference);
@@ -238,8 +237,7 @@ public class StageController : BaseMenu
 	{
 		StartLocalTime.Start();
 		currentDate = System.DateTime.Now;
-		long temp = Convert.ToInt64 (PlayerPrefs.GetString ("sysString"));
-		oldDate = DateTime.FromBinary (temp);
+		oldDate = DateTime.FromBinary (Convert.ToInt64 (PlayerPrefs.GetString ("sysString")));
 		System.TimeSpan difference = currentDate.Subtract (oldDate);
 		UpdateLabel (difference);
 		CheckDiference (difference);
