@@ -24,7 +24,7 @@ public class CurrencyController
 	{
 		if(price<=availabeCoins)
 		{
-			availabeCoins-=(int)price;
+			availabeCoins-=price;
 			return true;
 		}
 		else
@@ -47,12 +47,10 @@ public class CurrencyController
 	}
 	int ConvertCoinsToJewels(int coins)
 	{
-		int jewel=coins/3;//suppose
-		return jewel;
+		return coins/3;//suppose
 	}
 	int ConvertJewelsToCoins(int jewels)
 	{
-		int coins=jewels*3;//suppose
-		return coins;
+		return jewels*3;//suppose
 	}
 }

@@ -252,11 +252,11 @@ public class GameManager : MonoBehaviour {
     public void Bookobj()
     {
         // Only the most recent copy is tracked, so DestoryBookFunc removes that one alone.
-        DestoryBook = Instantiate(BooksCanvas) as GameObject;
+        bookInstance = Instantiate(BooksCanvas) as GameObject;
     }
     public void DestoryBookFunc()
     {
-        Destroy(DestoryBook);
+        Destroy(bookInstance);
     }
     // Update is called once per frame
     public void Update()
@@ -315,13 +315,11 @@ public class GameManager : MonoBehaviour {
     int ConvertCoinsToJewels(int coins)
     {
         // Integer division drops the remainder, e.g. 10 coins give 3 jewels.
-        int jewels=coins / 3;
-        return jewels;
+        return coins / 3;
     }
     int ConvertJewelsToCoins(int jewels)
     {
-        int coins = jewels* 3;
-        return coins;
+        return jewels* 3;
     }
     #endregion
 #region List Creation and making data theed
@@ -410,7 +408,7 @@ public class GameManager : MonoBehaviour {
             }
             else if (characterToPurchase.characterData.currencyType == BaseCharacter.CharacterData.CurrencyType.Gems)
             {
-                isSuccessfull = DebitGems((int)characterToPurchase.characterData.price);
+                isSuccessfull = DebitGems(characterToPurchase.characterData.price);
                 if (isSuccessfull)
                 {
                     characterToPurchase.UnlockCharacter();
@@ -453,7 +451,7 @@ public class GameManager : MonoBehaviour {
 
 
 #endregion
-    private GameObject DestoryBook;
+    private GameObject bookInstance;
     /// <summary>
     /// Makes at most five random draws from stagesList, and the same stage can be drawn more than
     /// once. stagesList must not be empty, since Range(0, 0) gives 0 and indexing then throws.

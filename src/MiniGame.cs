@@ -13,13 +13,13 @@ public class MiniGame : BaseMenu
     private int seconds;
     private int fraction;
     private int storyboardTapCount;
-    private int rdInt,ranNum;
+    private int randomIndex,randomCupcakeNumber;
     private int score;
     private List<int> uniqueNumbers;
     private List<int> finishedList;
     private GameObject cupcakeClone;
     private StringBuilder cupcakeTagPrefix, cupcakeTrayPrefix, cupcakePrefix, cupcakeClonePrefix;
-    private Hashtable stringsHash;
+    private Hashtable storyboardMethods;
     #endregion
 
     #region PublicVariables
@@ -87,12 +87,12 @@ public class MiniGame : BaseMenu
             PlayerPrefs.Save();
         }
 
-        stringsHash = new Hashtable();
-        stringsHash.Add(0, "ShowBakerConversation");
-        stringsHash.Add(1, "ShowBossNextDialogue");
-        stringsHash.Add(2, "CloseConversation");
-        stringsHash.Add(3, "ShowWinningBakerConversation");
-        stringsHash.Add(4, "CloseWinningConversation");
+        storyboardMethods = new Hashtable();
+        storyboardMethods.Add(0, "ShowBakerConversation");
+        storyboardMethods.Add(1, "ShowBossNextDialogue");
+        storyboardMethods.Add(2, "CloseConversation");
+        storyboardMethods.Add(3, "ShowWinningBakerConversation");
+        storyboardMethods.Add(4, "CloseWinningConversation");
         time = TimerFormula();
         
         sortItemCountLb.GetComponent<UILabel>().text = TargetedItemsFormula() + string.Empty;
@@ -298,12 +298,12 @@ public class MiniGame : BaseMenu
 
     void CreatRandomCupcake(GameObject cake)
     {
-        rdInt = NGUITools.RandomRange(0, uniqueNumCupcaks - 1);
+        randomIndex = NGUITools.RandomRange(0, uniqueNumCupcaks - 1);
 
         cupcakeClone = NGUITools.AddChild(cupcakes[0].transform.parent.gameObject, cupcakeForClone);
-        cupcakeClone.GetComponent<UISprite>().spriteName = cupcakePrefix.Append(finishedList[rdInt]).ToString();
+        cupcakeClone.GetComponent<UISprite>().spriteName = cupcakePrefix.Append(finishedList[randomIndex]).ToString();
         cupcakeClone.GetComponent<UISprite>().MakePixelPerfect();
-        cupcakeClone.name = cupcakeClonePrefix.Append(finishedList[rdInt]).ToString();
+        cupcakeClone.name = cupcakeClonePrefix.Append(finishedList[randomIndex]).ToString();
         cupcakeClone.transform.localPosition = cake.GetComponent<ToolController>().startPos;
         cupcakeClone.GetComponent<ToolController>().startPos = cake.GetComponent<ToolController>().startPos;
         cupcakeClone.SetActive(true);
@@ -324,13 +324,13 @@ public class MiniGame : BaseMenu
         }
         for (int l = 0; l < uniqueNumCupcaks; l++)
         {
-            ranNum = uniqueNumbers[NGUITools.RandomRange(0, totalNumCupcaks)];
-            while (finishedList.Contains(ranNum))
+            randomCupcakeNumber = uniqueNumbers[NGUITools.RandomRange(0, totalNumCupcaks)];
+            while (finishedList.Contains(randomCupcakeNumber))
             {
-                ranNum = uniqueNumbers[NGUITools.RandomRange(0, totalNumCupcaks)];
+                randomCupcakeNumber = uniqueNumbers[NGUITools.RandomRange(0, totalNumCupcaks)];
             }
-            finishedList.Add(ranNum);
-            GameManager.Instance.cupcakesIndexs[l] = ranNum;
+            finishedList.Add(randomCupcakeNumber);
+            GameManager.Instance.cupcakesIndexs[l] = randomCupcakeNumber;
         }
 
         for (int i = 0; i < uniqueNumCupcaks; i++)
@@ -350,12 +350,12 @@ public class MiniGame : BaseMenu
 
         for (int k = 0; k < cupcakes.Length; k++)
         {
-            rdInt = NGUITools.RandomRange(0, uniqueNumCupcaks - 1);
+            randomIndex = NGUITools.RandomRange(0, uniqueNumCupcaks - 1);
 
             cupcakeClone = NGUITools.AddChild(cupcakes[0].transform.parent.gameObject, cupcakes[k]);
-            cupcakeClone.GetComponent<UISprite>().spriteName = cupcakePrefix.Append(finishedList[rdInt]).ToString();
+            cupcakeClone.GetComponent<UISprite>().spriteName = cupcakePrefix.Append(finishedList[randomIndex]).ToString();
             cupcakeClone.GetComponent<UISprite>().MakePixelPerfect();
-            cupcakeClone.name = cupcakeClonePrefix.Append(finishedList[rdInt]).ToString();
+            cupcakeClone.name = cupcakeClonePrefix.Append(finishedList[randomIndex]).ToString();
             cupcakeClone.transform.localPosition = startingPos[k];
             cupcakeClone.SetActive(true);
             NGUITools.AddWidgetCollider(cupcakeClone);
@@ -440,7 +440,7 @@ public class MiniGame : BaseMenu
     public void StoryBoardClicked()
     {
         storyBoardBg.GetComponent<Collider>().enabled = false;
-        Invoke(stringsHash[storyboardTapCount] as string, 0.01f);
+        Invoke(storyboardMethods[storyboardTapCount] as string, 0.01f);
 
         if (!isMinigameDone && storyboardTapCount <= 2)
         {
