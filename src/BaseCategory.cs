@@ -120,7 +120,7 @@ public class BaseCategory : MonoBehaviour {
         }
     }
 
-    bool IsCategoryUnlocked()
+    bool IsCategoryLocked()
     {
         return categoryData.isLocked;
     }

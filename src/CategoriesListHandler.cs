@@ -42,11 +42,11 @@ public class CategoriesListHandler : MonoBehaviour
 	{
 		for(int i=0;i<itemList.Count;i++)
 		{
-			GameObject categoryTexture = NGUITools.AddChild(gameObject,categoryPrefab);
-			BaseCategory category = categoryTexture.GetComponent<BaseCategory>();
+			GameObject categoryObject = NGUITools.AddChild(gameObject,categoryPrefab);
+			BaseCategory category = categoryObject.GetComponent<BaseCategory>();
 			//create a instance of each object of the inventory item and set its basedata
 			category.categoryData = (BaseCategory.CategoryData)itemList[i];
-			categoryTexture.name  = category.categoryData.categoryName;
+			categoryObject.name  = category.categoryData.categoryName;
 			//if the category is unlocked for the selected stage and the stage is not premium then set it to unlocked
 			if(unlockedCategoryIds.Contains(category.categoryData.categoryId)&&
 			   !GameManager.Instance.selectedStageData.stageId.Contains("Premium"))
@@ -60,7 +60,7 @@ public class CategoriesListHandler : MonoBehaviour
 				category.isMandatory=true;
 			}
 			category.ApplyUIChanges();
-			gridItems[i]=categoryTexture;
+			gridItems[i]=categoryObject;
 		}
 		itemGridScrollView.ResetPosition();
 		categoriesGrid.Reposition();

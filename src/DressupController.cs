@@ -606,8 +606,7 @@ public class DressupController : MonoBehaviour
     #endregion
 
    public void PlayRandomSound() {
-	    int randomSoundToPlay = UnityEngine.Random.Range(36,47);
-	    ClipState clipToPlay = (ClipState)randomSoundToPlay;
+	    ClipState clipToPlay = (ClipState)UnityEngine.Random.Range((int)ClipState.Wow,(int)ClipState.Cute + 1);
 	    bool playSound = true;
 
 	    NuttySoundManager.Instance.audioSourcesOneShot.ToList().ForEach(x => 

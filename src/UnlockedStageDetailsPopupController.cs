@@ -79,13 +79,13 @@ public class UnlockedStageDetailsPopupController : BaseMenu
 
                 // One thumbnail per rewarded category id, cloned from the rewardObject template.
                 // Instantiated copies keep the template's active state, hence the SetActive(true).
-                GameObject prefab = NGUITools.AddChild(rewardsGrid.gameObject, rewardObject);
-                prefab.SetActive(true);
+                GameObject thumbnail = NGUITools.AddChild(rewardsGrid.gameObject, rewardObject);
+                thumbnail.SetActive(true);
 
-                prefab.GetComponent<UISprite>().spriteName = ConvertIdToThumbnailName(reward.rewardedCategoryIds[i]);
+                thumbnail.GetComponent<UISprite>().spriteName = ConvertIdToThumbnailName(reward.rewardedCategoryIds[i]);
                 // The label is the sprite name in upper case. An id outside "1".."11" gives an
                 // empty sprite name and an empty label.
-                prefab.GetComponentInChildren<UILabel>().text = prefab.GetComponent<UISprite>().spriteName.ToUpper();
+                thumbnail.GetComponentInChildren<UILabel>().text = thumbnail.GetComponent<UISprite>().spriteName.ToUpper();
 
             }
 
